@@ -81,6 +81,42 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int wu([In] CGdiObject* __s_this, [In] void* h);
 
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void qn([In][Out] ATL.aa* __s_this, [In] int nLength);
+
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void qu([In][Out] ATL.aa* __s_this, [In] int nLength);
+
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe int rb([In][Out] ATL.k* __s_this, [In] HINSTANCE__* hInstance, [In] uint nID);
+
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe ATL.ATLSTRINGRESOURCEIMAGE* re([In] HINSTANCE__* hInstance, [In] HRSRC__* hResource, [In] uint id);
+
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void se([In][Out] ATL.aa* __s_this, [In] ushort* pszSrc, [In] int nLength);
+
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void sk([In] ATL.k* __s_this);
+
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe ATL.CStringData* si([In] ATL.CStringData* pData);
+
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void tt([In][Out] ATL.aa* __s_this, [In] ushort ch);
+
+	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe ATL.aa* rg([In][Out] ATL.aa* __s_this, [In] ushort* pchSrc, [In] int nLength, [In] ATL.IAtlStringMgr* pStringMgr);
+
 	[DllImport("gdi32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe HBITMAP__* CreateCompatibleBitmap([In] HDC__* hdc, [In][MarshalAs(UnmanagedType.I4)] int nWidth, [In][MarshalAs(UnmanagedType.I4)] int nHeight);
@@ -415,6 +451,10 @@ internal partial class Module
 
 	[DllImport("user32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe uint SetTimer([In] HWND__* hWnd, [In] uint nIDEvent, [In] uint uElapse, [In] void* lpTimerFunc);
+
+	[DllImport("user32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
+	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe HWND__* SetCapture([In] HWND__* hWnd);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=false, PreserveSig=true, SetLastError=false)]
@@ -611,7 +651,7 @@ internal partial class Module
 
 	[DllImport("user32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe HWND__* GetCapture();
+	public static extern int GetCapture();
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]

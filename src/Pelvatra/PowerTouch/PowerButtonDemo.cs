@@ -351,6 +351,7 @@ namespace Pelvatra.PowerTouch
         [Description("Returns/sets the PowerButton object border color")]
         public Color BorderColor
         {
+            get { return ColorTranslator.FromWin32((int)m_crBorderColor); }
             set
             {
                 if (Color.FromArgb((int)m_crBorderColor) != value)
@@ -424,6 +425,7 @@ namespace Pelvatra.PowerTouch
             "Appearance property is set to 'ThreeD' or 'ThreeDWithMoush'.")]
         public Color BevelUpperShade
         {
+            get { return ColorTranslator.FromWin32((int)m_crBevelUpperShade); }
             set {
                 m_crBevelUpperShade = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 
@@ -439,6 +441,7 @@ namespace Pelvatra.PowerTouch
             "Appearance property is set to 'ThreeD' or 'ThreeDWithMoush'.")]
         public Color BevelLowerShade
         {
+            get { return ColorTranslator.FromWin32((int)m_crBevelLowerShade); }
             set {
                 m_crBevelLowerShade = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 
@@ -455,6 +458,7 @@ namespace Pelvatra.PowerTouch
             "a smooth appearance.")]
         public Color ImageTransparentColor
         {
+            get { return ColorTranslator.FromWin32((int)m_crImageTransparentColor); }
             set {
                 m_crImageTransparentColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (m_imgUpImage != null) { DrawTheButton(); }
@@ -468,6 +472,11 @@ namespace Pelvatra.PowerTouch
         public string TooltipText
         {
             get { return m_strTooltipText; }
+            set {
+                m_strTooltipText = value ?? string.Empty;
+                    // An empty text shows no tooltip.
+                    m_tooltip.SetToolTip(this, m_strTooltipText);
+            }
         }
 
         [Description("Returns/sets a Boolean value that indicates whether a dotted border is " + 
@@ -540,6 +549,9 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdClickSound ClickSound
         {
             get { return m_nClickSound; }
+            set {
+                m_nClickSound = value;
+            }
         }
 
         [Description("Returns/sets a sound file (wav format) that is played upon clicking the " + 
@@ -550,6 +562,9 @@ namespace Pelvatra.PowerTouch
         public string ClickSoundFile
         {
             get { return m_strClickSoundFile; }
+            set {
+                if (LoadSoundFile(value, ref m_hgClickSoundMemory)) { m_strClickSoundFile = value ?? string.Empty; }
+            }
         }
 
         [Description("Returns/sets the foreground color used to display the text when the mouse " + 
@@ -557,6 +572,7 @@ namespace Pelvatra.PowerTouch
         [Category("Text")]
         public Color MouseInForeColor
         {
+            get { return ColorTranslator.FromWin32((int)m_crMouseInForeColor); }
             set {
                 m_crMouseInForeColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (m_bMouseIn) { DrawTheButton(); }
@@ -609,6 +625,12 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdXPColorScheme XPColorScheme 
         {
             get { return m_nXPColorScheme; }
+            set {
+                m_nXPColorScheme = value;
+                // The Office 2003 look takes its colours from the scheme, so it is applied again.
+                if (m_nAppearanceStyle == PowerButtonDemoEnum.asdAppearanceStyle.Office2003Style) { SetOffice2003LookDefaults(); }
+                else { DrawTheButton(); }
+            }
         }
 
         [Description("Returns / sets the color scheme that is associated with the 'XPStyle' " + 
@@ -715,6 +737,7 @@ namespace Pelvatra.PowerTouch
         [Category("Text")]
         public Font MouseInFont
         {
+            get { return m_fntMouseInFont; }
             set {
                 m_fntMouseInFont = value;
                 if (m_bMouseIn) {
@@ -729,6 +752,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdBorderStyle BorderStyle 
         {
             get { return m_nBorderStyle; }
+            set {
+                m_nBorderStyle = value;
+                DrawTheButton();
+            }
         }
 
         [Description("Returns/sets the font for the PowerButton object text when the " + 
@@ -736,6 +763,7 @@ namespace Pelvatra.PowerTouch
         [Category("Text")]
         public Font DisabledFont
         {
+            get { return m_fntDisabledFont; }
             set {
                 m_fntDisabledFont = value;
                 if (!this.Enabled) { DrawTheButton(); }
@@ -747,6 +775,7 @@ namespace Pelvatra.PowerTouch
         [Category("Text")]
         public Color DisabledForeColor
         {
+            get { return ColorTranslator.FromWin32((int)m_crDisabledForeColor); }
             set {
                 m_crDisabledForeColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (!Enabled) { DrawTheButton(); }
@@ -758,6 +787,7 @@ namespace Pelvatra.PowerTouch
         [Category("Appearance")]
         public Color DisabledBackColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crDisabledBackColor); }
             set {
                 m_crDisabledBackColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (!Enabled) { DrawTheButton(); }
@@ -768,6 +798,7 @@ namespace Pelvatra.PowerTouch
         [Category("Border")]
         public Color DisabledBorderColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crDisabledBorderColor); }
             set {
                 m_crDisabledBorderColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (!this.Enabled) { DrawTheButton(); }
@@ -779,6 +810,7 @@ namespace Pelvatra.PowerTouch
         [Category("Appearance")]
         public Color MouseInBackColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crMouseInBackColor); }
             set {
                 m_crMouseInBackColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (m_bMouseIn) { DrawTheButton(); }
@@ -790,6 +822,7 @@ namespace Pelvatra.PowerTouch
         [Category("Border")]
         public Color MouseInBorderColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crMouseInBorderColor); }
             set {
                 m_crMouseInBorderColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 MouseInBorderColorCustom = true;
@@ -804,6 +837,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdBorderStyle MouseInBorderStyle 
         {
             get { return m_nMouseInBorderStyle; }
+            set {
+                m_nMouseInBorderStyle = value;
+                if (m_bMouseIn) { DrawTheButton(); }
+            }
         }
         
         [Description("Returns/sets the PowerButton's object translucency " + 
@@ -813,6 +850,11 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdTranslucentStyle TranslucentStyle 
         {
             get { return m_nTranslucentStyle; }
+            set {
+                m_nTranslucentStyle = value;
+                SetTransparentWindow();
+                DrawTheButton();
+            }
         }
 
         [Description("Returns/sets the translucency level for the PowerButton object.") ]
@@ -834,6 +876,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdImageStyle ImageStyle 
         {
             get { return m_nImageStyle; }
+            set {
+                m_nImageStyle = value;
+                DrawTheButton();
+            }
         }
 
         [Description("Returns/sets the color that enables the blending of the embedded " + 
@@ -842,6 +888,7 @@ namespace Pelvatra.PowerTouch
         [Category("Image")]
         public Color DisabledImageTransparentColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crDisabledImageTransparentColor); }
             set {
                 m_crDisabledImageTransparentColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (!this.Enabled && m_imgDisabledImage != null){ DrawTheButton(); }
@@ -854,6 +901,7 @@ namespace Pelvatra.PowerTouch
         [Category("Image")]
         public Color DownImageTransparentColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crDownImageTransparentColor); }
             set {
                 m_crDownImageTransparentColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (m_bMousePressed || m_bTogglePressed) {
@@ -868,6 +916,7 @@ namespace Pelvatra.PowerTouch
         [Category("Image")]
         public Color MouseInImageTransparentColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crMouseInImageTransparentColor); }
             set {
                 m_crMouseInImageTransparentColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (m_bMouseIn && m_imgMouseInImage != null) { DrawTheButton(); }
@@ -881,6 +930,9 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdClickSound MouseInSound 
         {
             get { return m_nMouseInSound; }
+            set {
+                m_nMouseInSound = value;
+            }
         }
 
         [Description("Returns/sets a sound file (wav format) that is played when the mouse " + 
@@ -891,6 +943,9 @@ namespace Pelvatra.PowerTouch
         public string MouseInSoundFile 
         {
             get { return m_strMouseInSoundFile; }
+            set {
+                if (LoadSoundFile(value, ref m_hgMouseInSoundMemory)) { m_strMouseInSoundFile = value ?? string.Empty; }
+            }
         }
 
         [Description("Returns/sets in one string value the spaces, in pixel, between the left, " + 
@@ -994,6 +1049,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdBorderStyle DownBorderStyle 
         {
             get { return m_nDownBorderStyle; }
+            set {
+                m_nDownBorderStyle = value;
+                if (m_bMousePressed || m_bTogglePressed) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the font for the text when the PowerButton object is " + 
@@ -1002,6 +1061,7 @@ namespace Pelvatra.PowerTouch
         [Category("Text")]
         public Font DownFont
         {
+            get { return m_fntDownFont; }
             set {
                 m_fntDownFont = value;
                 if (m_bMousePressed || (m_bToggleButton && m_bTogglePressed)) {
@@ -1016,6 +1076,7 @@ namespace Pelvatra.PowerTouch
         [Category("Appearance")]
         public Color DownBackColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crDownBackColor); }
             set {
                 m_crDownBackColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (m_bMousePressed || m_bTogglePressed) { DrawTheButton(); }
@@ -1028,6 +1089,7 @@ namespace Pelvatra.PowerTouch
         [Category("Border")]
         public Color DownBorderColor 
         {
+            get { return ColorTranslator.FromWin32((int)m_crDownBorderColor); }
             set {
                 m_crDownBorderColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 this.DownBorderColorCustom = true;
@@ -1041,6 +1103,7 @@ namespace Pelvatra.PowerTouch
         [Category("Text")]
         public Color DownForeColor
         {
+            get { return ColorTranslator.FromWin32((int)m_crDownForeColor); }
             set {
                 m_crDownForeColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (m_bMousePressed || m_bTogglePressed) { DrawTheButton(); }
@@ -1121,6 +1184,7 @@ namespace Pelvatra.PowerTouch
         [Description("Returns/sets the PowerButton object gradient color 1.") ]
         public Color GradientColor1
         {
+            get { return ColorTranslator.FromWin32((int)m_crGradientColor1); }
             set {
                 m_crGradientColor1 = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (IsGradientEnabled()) {  DrawTheButton(); }
@@ -1131,6 +1195,7 @@ namespace Pelvatra.PowerTouch
         [Description("Returns/sets the PowerButton object gradient color 2.") ]
         public Color GradientColor2
         {
+            get { return ColorTranslator.FromWin32((int)m_crGradientColor2); }
             set {
                 // In XPStyle2 gradient mode the second colour is reset to a fixed value, and the
                 // assignment that follows then overwrites it.
@@ -1144,6 +1209,7 @@ namespace Pelvatra.PowerTouch
         [Description("Returns/sets the gradient color 1 when the PowerButton object is disabled.")]
         public Color DisabledGradientColor1
         {
+            get { return ColorTranslator.FromWin32((int)m_crDisabledGradientColor1); }
             set {
                 m_crDisabledGradientColor1 = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (IsDisabledGradientEnabled()) { DrawTheButton(); }
@@ -1154,6 +1220,7 @@ namespace Pelvatra.PowerTouch
         [Description("Returns/sets the gradient color 2 when the PowerButton object is disabled.") ]
         public Color DisabledGradientColor2
         {
+            get { return ColorTranslator.FromWin32((int)m_crDisabledGradientColor2); }
             set {
                 ResetDisabledGradientColor2ForXPStyle2();
                 m_crDisabledGradientColor2 = (uint)(value.B * 256 + value.G) * 256 + value.R;
@@ -1166,6 +1233,7 @@ namespace Pelvatra.PowerTouch
             "PowerButton object.") ]
         public Color MouseInGradientColor1
         {
+            get { return ColorTranslator.FromWin32((int)m_crMouseInGradientColor1); }
             set { 
                 m_crMouseInGradientColor1 = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (IsMouseInGradientEnabled()) { DrawTheButton(); }
@@ -1177,6 +1245,7 @@ namespace Pelvatra.PowerTouch
             "PowerButton object.") ]
         public Color MouseInGradientColor2
         {
+            get { return ColorTranslator.FromWin32((int)m_crMouseInGradientColor2); }
             set {
                 ResetMouseInGradientColor2ForXPStyle2();
                 m_crMouseInGradientColor2 = (uint)(value.B * 256 + value.G) * 256 + value.R;
@@ -1189,6 +1258,7 @@ namespace Pelvatra.PowerTouch
             "object is pressed down.")]
         public Color DownGradientColor1
         {
+            get { return ColorTranslator.FromWin32((int)m_crDownGradientColor1); }
             set {
                 m_crDownGradientColor1 = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (IsDownGradientEnabled()) { DrawTheButton(); }
@@ -1200,6 +1270,7 @@ namespace Pelvatra.PowerTouch
             "object is pressed down.") ]
         public Color DownGradientColor2
         {
+            get { return ColorTranslator.FromWin32((int)m_crDownGradientColor2); }
             set {
                 ResetDownGradientColor2ForXPStyle2();
                 m_crDownGradientColor2 = (uint)(value.B * 256 + value.G) * 256 + value.R;
@@ -1213,6 +1284,11 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdGradientFillStyle GradientStyle 
         {
             get { return m_nGradientStyle; }
+            set {
+                m_nGradientStyle = value;
+                ResetGradientColor2ForXPStyle2();
+                if (IsGradientEnabled()) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the gradient style when the PowerButton " +
@@ -1222,6 +1298,11 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdGradientFillStyle DisabledGradientStyle 
         {
             get { return m_nDisabledGradientStyle; }
+            set {
+                m_nDisabledGradientStyle = value;
+                ResetDisabledGradientColor2ForXPStyle2();
+                if (IsDisabledGradientEnabled()) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the gradient style when the mouse moves over the " + 
@@ -1231,6 +1312,11 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdGradientFillStyle MouseInGradientStyle 
         {
             get { return m_nMouseInGradientStyle; }
+            set {
+                m_nMouseInGradientStyle = value;
+                ResetMouseInGradientColor2ForXPStyle2();
+                if (IsMouseInGradientEnabled()) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the gradient style when the PowerButton " +
@@ -1240,6 +1326,11 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdGradientFillStyle DownGradientStyle 
         {
             get { return m_nDownGradientStyle; }
+            set {
+                m_nDownGradientStyle = value;
+                ResetDownGradientColor2ForXPStyle2();
+                if (IsDownGradientEnabled()) { DrawTheButton(); }
+            }
         }
         
         [Description("Returns/sets the PowerButton object  gradient style variant.") ]
@@ -1248,6 +1339,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdGradientStyleVariant GradientStyleVariant 
         {
             get { return m_nGradientStyleVariant; }
+            set {
+                m_nGradientStyleVariant = value;
+                if (IsGradientEnabled()) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the gradient style variant when the PowerButton " +
@@ -1257,6 +1352,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdGradientStyleVariant DisabledGradientStyleVariant 
         {
             get { return m_nDisabledGradientStyleVariant; }
+            set {
+                m_nDisabledGradientStyleVariant = value;
+                if (IsDisabledGradientEnabled()) { DrawTheButton(); }
+            }
         }
         
         [Description("Returns/sets the gradient style variant when the mouse moves over the " +
@@ -1266,6 +1365,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdGradientStyleVariant MouseInGradientStyleVariant 
         {
             get { return m_nMouseInGradientStyleVariant; }
+            set {
+                m_nMouseInGradientStyleVariant = value;
+                if (IsMouseInGradientEnabled()) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the gradient style variant when the PowerButton " +
@@ -1275,6 +1378,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdGradientStyleVariant DownGradientStyleVariant 
         {
             get { return m_nDownGradientStyleVariant; }
+            set {
+                m_nDownGradientStyleVariant = value;
+                if (IsDownGradientEnabled()) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the drawing style for the embedded MouseInImage in the " +
@@ -1284,6 +1391,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdImageStyle MouseInImageStyle 
         {
             get { return m_nMouseInImageStyle; }
+            set {
+                m_nMouseInImageStyle = value;
+                if (m_bMouseIn) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the drawing style for the embedded DownImage in the " + 
@@ -1293,6 +1404,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdImageStyle DownImageStyle 
         {
             get { return m_nDownImageStyle; }
+            set {
+                m_nDownImageStyle = value;
+                if (m_bMousePressed || m_bTogglePressed) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the drawing style for the embedded DisabledImage in the " + 
@@ -1302,6 +1417,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdImageStyle DisabledImageStyle 
         {
             get { return m_nDisabledImageStyle; }
+            set {
+                m_nDisabledImageStyle = value;
+                if (!Enabled) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the effect applied on the PowerButton object embedded " + 
@@ -1312,6 +1431,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdImageEffect ImageEffectWhenMouseDown 
         {
             get { return m_nImageEffectWhenMouseDown; }
+            set {
+                m_nImageEffectWhenMouseDown = value;
+                if (m_bMousePressed || m_bTogglePressed) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the effect applied on the PowerButton object embedded " + 
@@ -1321,6 +1444,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdImageEffect ImageEffectWhenMouseOver 
         {
             get { return m_nImageEffectWhenMouseOver; }
+            set {
+                m_nImageEffectWhenMouseOver = value;
+                if (m_bMouseIn) { DrawTheButton(); }
+            }
         }
         
         [Description("Returns/sets in one string value the corner style for all the " + 
@@ -1330,6 +1457,11 @@ namespace Pelvatra.PowerTouch
         public string CornerStyle 
         {
             get { return m_strCornerStyle; }
+            set {
+                m_strCornerStyle = value ?? string.Empty;
+                SetControlRgn();
+                DrawTheButton();
+            }
         }
 
         [Description("Returns/sets in one string value the corner rounding level for all " + 
@@ -1339,6 +1471,11 @@ namespace Pelvatra.PowerTouch
         public string CornerRoundingLevel 
         {
             get { return m_strCornerRoundingLevel; }
+            set {
+                m_strCornerRoundingLevel = value ?? string.Empty;
+                SetControlRgn();
+                DrawTheButton();
+            }
         }
 
         [Description("Returns/sets the PowerButton object appearance style.") ]
@@ -1348,6 +1485,20 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdAppearanceStyle AppearanceStyle 
         {
             get { return m_nAppearanceStyle; }
+            set {
+                if (m_nAppearanceStyle == value) { return; }
+                m_nAppearanceStyle = value;
+                // The Office 2003 look saves the settings it overwrites; the default style brings
+                // them back.
+                if (value == PowerButtonDemoEnum.asdAppearanceStyle.Office2003Style) {
+                    SaveOldValuesBeforeOffice2003Look();
+                    SetOffice2003LookDefaults();
+                }
+                else {
+                    LoadOldValuesBeforeOffice2003Look();
+                    DrawTheButton();
+                }
+            }
         }
 
         [Description("Returns/Sets the alignment for the PowerButton object Menu button.") ]
@@ -1356,6 +1507,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdMenuAlignment MenuButtonAlignment 
         {
             get { return m_nMenuButtonAlignment; }
+            set {
+                m_nMenuButtonAlignment = value;
+                if (m_bMenu) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/Sets the alignment for the PowerButton object Menu.") ]
@@ -1364,6 +1519,9 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdMenuAlignment MenuAlignment 
         {
             get { return m_nMenuAlignment; }
+            set {
+                m_nMenuAlignment = value;
+            }
         }
 
         [Description("Returns/sets the PowerButton object menu button style.") ]
@@ -1372,6 +1530,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdMenuButtonStyle MenuButtonStyle
         {
             get { return m_nMenuButtonStyle; }
+            set {
+                m_nMenuButtonStyle = value;
+                if (m_bMenu) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the color for the direction arrow triangle inside the " +
@@ -1379,6 +1541,7 @@ namespace Pelvatra.PowerTouch
         [Category("Menu")]
         public Color MenuButtonTriangleColor
         {
+            get { return ColorTranslator.FromWin32((int)m_crMenuButtonTriangleColor); }
             set {
                 m_crMenuButtonTriangleColor = (uint)(value.B * 256 + value.G) * 256 + value.R;
                 if (m_bMenu) {
@@ -1460,6 +1623,7 @@ namespace Pelvatra.PowerTouch
         [Category("Menu")]
         public Font MenuFont 
         {
+            get { return m_fntMenuFont; }
             set {m_fntMenuFont = value;}
         }
 
@@ -1585,6 +1749,10 @@ namespace Pelvatra.PowerTouch
         public ContentAlignment TextAlign 
         {
             get { return m_nTextAlign; }
+            set {
+                m_nTextAlign = value;
+                DrawTheButton();
+            }
         }
 
         [Description("Returns/Sets the alignment for the image displayed in the PowerButton " +
@@ -1594,6 +1762,10 @@ namespace Pelvatra.PowerTouch
         public ContentAlignment ImageAlign 
         {
             get { return m_nImageAlign; }
+            set {
+                m_nImageAlign = value;
+                DrawTheButton();
+            }
         }
 
         [Description("Returns/Sets the alignment for the image displayed in the PowerButton " +
@@ -1603,6 +1775,10 @@ namespace Pelvatra.PowerTouch
         public ContentAlignment MouseInImageAlign 
         {
             get { return m_nMouseInImageAlign; }
+            set {
+                m_nMouseInImageAlign = value;
+                if (m_bMouseIn) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/Sets the alignment for the image displayed in the PowerButton " +
@@ -1612,6 +1788,10 @@ namespace Pelvatra.PowerTouch
         public ContentAlignment DownImageAlign 
         {
             get { return m_nDownImageAlign; }
+            set {
+                m_nDownImageAlign = value;
+                if (m_bMousePressed || m_bTogglePressed) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/Sets the alignment for the image displayed in the PowerButton " +
@@ -1621,6 +1801,10 @@ namespace Pelvatra.PowerTouch
         public ContentAlignment DisabledImageAlign 
         {
             get { return m_nDisabledImageAlign; }
+            set {
+                m_nDisabledImageAlign = value;
+                if (!Enabled) { DrawTheButton(); }
+            }
         }
 
         [Description("Returns/sets the appearance style for the PowerButton object.")]
@@ -1630,6 +1814,10 @@ namespace Pelvatra.PowerTouch
         public PowerButtonDemoEnum.asdFlatStyle FlatStyle 
         {
             get { return m_nFlatStyle; }
+            set {
+                m_nFlatStyle = value;
+                DrawTheButton();
+            }
         }
 
         [Description("Returns/sets a Boolean value that indicates whether the menu drops " +
@@ -1991,6 +2179,7 @@ namespace Pelvatra.PowerTouch
         {
             m_bIsleftAfterEnter = true;
             Invalidate();
+            OnMouseEntered();
         }
         
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -2571,7 +2760,7 @@ namespace Pelvatra.PowerTouch
                 (((uint)(g - g * 0.25)) & 255)) * 256 + (((uint)(b - b * 0.25)) & 255);
         }
 
-        private void PlayMouseInSound()
+        private unsafe void PlayMouseInSound()
         {
             // A value of 0 means no sound is played.
             if (m_nMouseInSound != 0) {
@@ -2958,7 +3147,7 @@ namespace Pelvatra.PowerTouch
         [return: MarshalAs(UnmanagedType.Bool)]
         private bool IsMenuStyleBushDropEnabled()
         {
-            if (m_bMenu && m_nMenuButtonStyle == PowerButtonDemoEnum.asdMenuButtonStyle.SplitButtonMenu) {
+            if (m_bMenu && m_nMenuButtonStyle == PowerButtonDemoEnum.asdMenuButtonStyle.PushButtonAndDropdownMenu) {
                 return true;
             }
             return false;
@@ -3155,7 +3344,7 @@ namespace Pelvatra.PowerTouch
                     lPMenuItem = pMenuItem;
 
                     // Parents are also compared before their children are searched.
-                    if (lPMenuItem.Shortcut == keyData) {
+                    if ((Keys)lPMenuItem.Shortcut == keyData) {
                         return lPMenuItem;
                     }
                     else if (lPMenuItem.IsParent) {

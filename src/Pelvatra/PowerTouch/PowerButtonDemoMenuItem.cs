@@ -32,6 +32,16 @@ namespace Pelvatra.PowerTouch
 		private IntPtr		m_Handle;
 		private bool		m_bDisposed;
 
+		public PowerButtonDemoMenuItem()
+		{
+			m_strText = "";
+			m_scShortcut = System.Windows.Forms.Shortcut.None;
+			m_bShowShortcut = true;
+			m_strHyperlinkAddress = "";
+			m_bEnabled = true;
+			m_bVisible = true;
+		}
+
 		// Operations
 		private int GetItemIndexInTheCollection(PowerButtonDemoMenuItemCollection pColl)
 		{
