@@ -11,7 +11,7 @@ static class Program
 	static void Main()
 	{
 		Application.EnableVisualStyles();
-		Form form = new Form { Text = "PowerButtonDemo example", ClientSize = new Size(420, 200) };
+		Form form = new Form { Text = "PowerButtonDemo example", ClientSize = new Size(420, 170) };
 		Label status = new Label { Dock = DockStyle.Bottom, Height = 24, Text = "Ready" };
 
 		PowerButtonDemo plain = new PowerButtonDemo { Name = "plain", Text = "&Plain", Location = new Point(20, 20), Size = new Size(110, 30) };
@@ -33,12 +33,12 @@ static class Program
 			menu.MenuItems.Add(item);
 		}
 
-		PowerButtonDemo link = new PowerButtonDemo { Name = "link", Text = "Link", Location = new Point(150, 80), Size = new Size(110, 30),
+		PowerButtonDemo link = new PowerButtonDemo { Name = "link", Text = "Link", Location = new Point(140, 80), Size = new Size(140, 30),
 			Hyperlink = true, ShowHyperlink = true, HyperlinkAddress = "https://example.org/", FlatStyle = asdFlatStyle.Flat,
 			BorderStyle = asdBorderStyle.None, TooltipText = "Opens the example page" };
 		link.Click += delegate { status.Text = "Link opened"; };
 
-		PowerButtonDemo image = new PowerButtonDemo { Name = "image", Text = "Image", Location = new Point(280, 80), Size = new Size(110, 40),
+		PowerButtonDemo image = new PowerButtonDemo { Name = "image", Text = "Image", Location = new Point(290, 80), Size = new Size(110, 40),
 			Image = SystemIcons.Information.ToBitmap(), ImageAlign = ContentAlignment.MiddleLeft, TextAlign = ContentAlignment.MiddleRight,
 			ImageEffectWhenMouseOver = asdImageEffect.Lighter };
 		image.Click += delegate { status.Text = "Image clicked"; };

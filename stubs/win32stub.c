@@ -4,8 +4,8 @@
  * It holds only the functions that the library calls on the paths of its jobs.
  *
  * - GDI is handed on to libgdiplus with the handles as Mono's System.Drawing defines them: an
- *   HDC is a libgdiplus graphics, an HBITMAP a libgdiplus bitmap, an HRGN a libgdiplus region,
- *   an HFONT a libgdiplus font. A memory DC (CreateCompatibleDC) is a block of this library
+ *   HDC is a libgdiplus graphics, an HBITMAP a libgdiplus bitmap, an HRGN a libgdiplus region.
+ *   A memory DC (CreateCompatibleDC) is a block of this library
  *   that draws on the bitmap selected into it. Brushes and pens are blocks of this library.
  * - A window DC draws on the control's X11 window; SetWindowRgn shapes it with the X Shape
  *   extension; the cursor position and WindowFromPoint come from X11. Capture is recorded here.
@@ -80,8 +80,6 @@ GpStatus GdipDisposeImage(void *image);
 GpStatus GdipBitmapGetPixel(void *bitmap, int x, int y, uint32_t *argb);
 GpStatus GdipBitmapSetPixel(void *bitmap, int x, int y, uint32_t argb);
 GpStatus GdipDrawImageRectRectI(void *graphics, void *image, int dx, int dy, int dw, int dh, int sx, int sy, int sw, int sh, int unit, const void *attributes, void *callback, void *data);
-GpStatus GdipCreateFontFromLogfontW(void *hdc, const void *logfont, void **font);
-GpStatus GdipDeleteFont(void *font);
 
 #define UnitPixel 2
 #define PixelFormat32bppARGB 0x0026200A
@@ -118,7 +116,7 @@ static COLORREF colorref(uint32_t value)
 }
 
 /* ---- objects of this library and handle tables ---- */
-enum { T_BRUSH = 1, T_PEN, T_MEMDC, T_REGION, T_FONT, T_MODULE, T_GLOBAL, T_KEY };
+enum { T_BRUSH = 1, T_PEN, T_MEMDC, T_REGION, T_MODULE, T_KEY };
 
 typedef struct { int type; int style; int width; COLORREF color; } Tool;           /* brush, pen */
 typedef struct { int type; void *bitmap; void *graphics; void *placeholder; } MemDC;
@@ -614,7 +612,7 @@ void *SelectObject(void *hdc, void *object)
 		else { previous = s->brush; s->brush = object; }
 		return previous;
 	}
-	if (type == T_FONT || type == T_REGION)
+	if (type == T_REGION)
 		return NULL;
 	/* Anything else is a bitmap: a memory DC draws on it from now on. */
 	if (kind(hdc) != T_MEMDC)
@@ -642,10 +640,6 @@ int DeleteObject(void *object)
 	case T_REGION:
 		forget(object);
 		GdipDeleteRegion(object);
-		return 1;
-	case T_FONT:
-		forget(object);
-		GdipDeleteFont(object);
 		return 1;
 	case T_MEMDC:
 		return 0;
@@ -814,16 +808,6 @@ int FillRgn(void *hdc, void *hrgn, void *hbrush)
 		GdipDeleteBrush(brush);
 	release(g, temporary);
 	return g != NULL;
-}
-
-void *CreateFontIndirectW(const void *logfont)
-{
-	void *font = NULL;
-	start();
-	if (GdipCreateFontFromLogfontW(NULL, logfont, &font) != 0)
-		return NULL;
-	remember(font, T_FONT);
-	return font;
 }
 
 /* ---- mfc80u: CDC::FromHandle, CGdiObject::Attach, CDC::SelectClipRgn ---- */

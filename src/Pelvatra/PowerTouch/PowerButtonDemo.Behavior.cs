@@ -477,7 +477,12 @@ namespace Pelvatra.PowerTouch
                 }
                 if (m_hgClickSoundMemory != IntPtr.Zero) { Module.GlobalFree((void*)m_hgClickSoundMemory); m_hgClickSoundMemory = IntPtr.Zero; }
                 if (m_hgMouseInSoundMemory != IntPtr.Zero) { Module.GlobalFree((void*)m_hgMouseInSoundMemory); m_hgMouseInSoundMemory = IntPtr.Zero; }
-                if (m_hUnderlineFont != IntPtr.Zero) { Module.DeleteObject((void*)m_hUnderlineFont); m_hUnderlineFont = IntPtr.Zero; }
+                if (m_hUnderlineFont != IntPtr.Zero) {
+                    GCHandle hFont = GCHandle.FromIntPtr(m_hUnderlineFont);
+                    ((Font)hFont.Target).Dispose();
+                    hFont.Free();
+                    m_hUnderlineFont = IntPtr.Zero;
+                }
                 ReleaseParentMemoryDC();
                 if (m_osVer != IntPtr.Zero) { Marshal.FreeHGlobal(m_osVer); m_osVer = IntPtr.Zero; }
                 if (disposing) {

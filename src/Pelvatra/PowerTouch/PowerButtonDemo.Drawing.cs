@@ -615,11 +615,12 @@ namespace Pelvatra.PowerTouch
             if (IsDownState() && nStyle != PowerButtonDemoEnum.asdFlatStyle.Flat) { rcText.Offset(1, 1); }
 
             Font font = GetCurrentFont();
-            Font fntUnderline = null;
             if (bShowAddress) {
-                if (m_hUnderlineFont == IntPtr.Zero) { m_hUnderlineFont = CreateUnderlineFont(font); }
-                fntUnderline = Font.FromHfont(m_hUnderlineFont);
-                font = fntUnderline;
+                // The underlined font is made once and held through m_hUnderlineFont.
+                if (m_hUnderlineFont == IntPtr.Zero) {
+                    m_hUnderlineFont = GCHandle.ToIntPtr(GCHandle.Alloc(new Font(font, font.Style | FontStyle.Underline)));
+                }
+                font = (Font)GCHandle.FromIntPtr(m_hUnderlineFont).Target;
             }
             using (Graphics g = Graphics.FromHdc((IntPtr)Module.GetHdc((CDC*)pcdc)))
             using (StringFormat format = new StringFormat())
@@ -632,26 +633,6 @@ namespace Pelvatra.PowerTouch
                 format.LineAlignment = (rcAligned.Y == 0) ? StringAlignment.Near : (rcAligned.Y == 1 ? StringAlignment.Center : StringAlignment.Far);
                 g.DrawString(strText, font, brush, rcText, format);
             }
-            if (fntUnderline != null) { fntUnderline.Dispose(); }
-        }
-
-        /// <summary>
-        /// A GDI font like the one given, underlined, for the hyperlink address.
-        /// </summary>
-        private static unsafe IntPtr CreateUnderlineFont(Font font)
-        {
-            tagLOGFONTW lf;
-            byte* p = (byte*)&lf;
-            for (int i = 0; i < sizeof(tagLOGFONTW); i++) { p[i] = 0; }
-            *(int*)p = -(int)Math.Round(font.SizeInPoints * 96f / 72f);
-            *(int*)(p + 16) = font.Bold ? 700 : 400;
-            p[20] = (byte)(font.Italic ? 1 : 0);
-            p[21] = 1;
-            p[22] = (byte)(font.Strikeout ? 1 : 0);
-            p[23] = font.GdiCharSet;
-            string strFace = font.Name;
-            for (int i = 0; i < strFace.Length && i < 31; i++) { ((char*)(p + 28))[i] = strFace[i]; }
-            return (IntPtr)Module.CreateFontIndirectW(&lf);
         }
 
         private CRect GetMenuButtonRect(CRect Bounds)

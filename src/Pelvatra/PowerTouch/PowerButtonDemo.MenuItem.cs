@@ -38,6 +38,9 @@ namespace Pelvatra.PowerTouch
 		private int w;
 		private int h;
 
+		private static int s_nLastMenuID;
+		private readonly int m_nOwnMenuID = System.Threading.Interlocked.Increment(ref s_nLastMenuID);
+
 		#endregion
 
 		#region Constructors
@@ -80,7 +83,9 @@ namespace Pelvatra.PowerTouch
 		{
 			get
 			{
-				return base.MenuID;
+				// Where the platform gives menu items no command ID (-1), the item's own number
+				// serves.
+				return (base.MenuID != -1) ? base.MenuID : m_nOwnMenuID;
 			}
 		}
 
