@@ -20,6 +20,7 @@
  * - GetVersionExW reports Windows XP (5.1); LoadLibraryW hands out no handle for a system DLL,
  *   and for the path of an existing file (the library itself) a handle to its image, whose
  *   resources PlaySoundW reads.
+ * The build links it with -z nodelete: its timer thread must outlive Mono's unloading of it.
  */
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
@@ -52,8 +53,6 @@ GpStatus GdipCreateSolidFill(uint32_t argb, void **brush);
 GpStatus GdipDeleteBrush(void *brush);
 GpStatus GdipFillRectangleI(void *graphics, void *brush, int x, int y, int w, int h);
 GpStatus GdipFillRegion(void *graphics, void *brush, void *region);
-GpStatus GdipFillPath(void *graphics, void *brush, void *path);
-GpStatus GdipDrawPath(void *graphics, void *pen, void *path);
 GpStatus GdipCreatePen1(uint32_t argb, float width, int unit, void **pen);
 GpStatus GdipSetPenDashStyle(void *pen, int style);
 GpStatus GdipDeletePen(void *pen);
@@ -694,28 +693,6 @@ static void *rounded_path(int left, int top, int right, int bottom, int ew, int 
 	GdipAddPathArcI(path, left, bottom - eh, ew, eh, 90.0f, 90.0f);
 	GdipClosePathFigure(path);
 	return path;
-}
-
-int RoundRect(void *hdc, int left, int top, int right, int bottom, int ew, int eh)
-{
-	int temporary;
-	void *g = acquire(hdc, &temporary);
-	void *brush = fill_brush(selection(hdc)->brush);
-	void *pen = outline_pen(hdc);
-	if (!g)
-		return 0;
-	void *path = rounded_path(left, top, right - 1, bottom - 1, ew, eh);
-	if (brush) {
-		GdipFillPath(g, brush, path);
-		GdipDeleteBrush(brush);
-	}
-	if (pen) {
-		GdipDrawPath(g, pen, path);
-		GdipDeletePen(pen);
-	}
-	GdipDeletePath(path);
-	release(g, temporary);
-	return 1;
 }
 
 int BitBlt(void *dst, int x, int y, int w, int h, void *src, int sx, int sy, unsigned int rop)

@@ -471,10 +471,6 @@ namespace Pelvatra.PowerTouch
         {
             if (!m_bDisposed) {
                 m_bDisposed = true;
-                if (IsHandleCreated) {
-                    Module.KillTimer((HWND__*)Handle, TIMER_WHILEMOUSEDOWN);
-                    Module.KillTimer((HWND__*)Handle, TIMER_MOUSELEAVE);
-                }
                 if (m_hgClickSoundMemory != IntPtr.Zero) { Module.GlobalFree((void*)m_hgClickSoundMemory); m_hgClickSoundMemory = IntPtr.Zero; }
                 if (m_hgMouseInSoundMemory != IntPtr.Zero) { Module.GlobalFree((void*)m_hgMouseInSoundMemory); m_hgMouseInSoundMemory = IntPtr.Zero; }
                 if (m_hUnderlineFont != IntPtr.Zero) {

@@ -123,16 +123,25 @@ namespace Pelvatra.PowerTouch
         private unsafe void DrawLineBorder(CDC* pdc, CRect rc, int nPenStyle, uint crColor)
         {
             HDC__* hdc = Module.GetHdc(pdc);
+            if (nPenStyle == PS_SOLID && IsRoundedStyleApplied()) {
+                // A solid line follows the button's shape: its region less the one a pixel inside.
+                CRgn rgnOuter, rgnInner;
+                CRect rcInner = rc;
+                Module.DeflateRect(&rcInner, 1, 1);
+                CreateButtonRegion(&rgnOuter, rc);
+                CreateButtonRegion(&rgnInner, rcInner);
+                Module.CombineRegion(&rgnOuter, &rgnOuter, &rgnInner, 4);
+                HBRUSH__* hBrush = Module.CreateSolidBrush(crColor);
+                Module.FillRgn(hdc, (HRGN__*)Module.GetSafeHandle((CGdiObject*)&rgnOuter), hBrush);
+                Module.DeleteObject((void*)hBrush);
+                Module.DeleteObject(Module.GetSafeHandle((CGdiObject*)&rgnOuter));
+                Module.DeleteObject(Module.GetSafeHandle((CGdiObject*)&rgnInner));
+                return;
+            }
             HPEN__* hPen = Module.CreatePen(nPenStyle, 1, crColor);
             void* pOldPen = Module.SelectObject(hdc, (void*)hPen);
             void* pOldBrush = Module.SelectObject(hdc, Module.GetStockObject(NULL_BRUSH));
-            if (IsRoundedStyleApplied()) {
-                int nEllipse = GetCornerEllipse();
-                Module.RoundRect(hdc, rc.left, rc.top, rc.right, rc.bottom, nEllipse, nEllipse);
-            }
-            else {
-                Module.Rectangle(hdc, rc.left, rc.top, rc.right, rc.bottom);
-            }
+            Module.Rectangle(hdc, rc.left, rc.top, rc.right, rc.bottom);
             Module.SelectObject(hdc, pOldBrush);
             Module.SelectObject(hdc, pOldPen);
             Module.DeleteObject((void*)hPen);
@@ -258,7 +267,7 @@ namespace Pelvatra.PowerTouch
             bool bTranslucent = m_nTranslucentStyle != PowerButtonDemoEnum.asdTranslucentStyle.NoTranslucent;
             bool bRounded = IsRoundedStyleApplied();
             if (bTranslucent || bRounded) {
-                if (m_cdcParentMemoryDC == IntPtr.Zero) { DrawParentmemoryDC(); }
+                DrawParentmemoryDC();
                 Module.BitBlt(Module.GetHdc(pdc), Bounds.left, Bounds.top, Module.RectWidth(&Bounds), Module.RectHeight(&Bounds), (HDC__*)m_cdcParentMemoryDC, Bounds.left, Bounds.top, SRCCOPY);
             }
             if (IsButtonTransparent()) { return; }

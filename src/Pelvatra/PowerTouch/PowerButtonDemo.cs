@@ -2273,8 +2273,11 @@ namespace Pelvatra.PowerTouch
             }
         }
         
-        protected override void OnHandleDestroyed(EventArgs e)
+        protected override unsafe void OnHandleDestroyed(EventArgs e)
         {
+            // The window's timers end with it.
+            Module.KillTimer((HWND__*)Handle, TIMER_WHILEMOUSEDOWN);
+            Module.KillTimer((HWND__*)Handle, TIMER_MOUSELEAVE);
             base.OnHandleDestroyed(e);
         }
         
