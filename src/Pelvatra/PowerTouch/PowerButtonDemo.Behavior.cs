@@ -367,9 +367,8 @@ namespace Pelvatra.PowerTouch
         /// A menu item's shortcut pressed while its button's form is active raises its Click.
         /// </summary>
         [return: MarshalAs(UnmanagedType.Bool)]
-        internal static bool ProcessMenuShortcut(Keys keyData)
+        internal static bool ProcessMenuShortcut(Form pActiveForm, Keys keyData)
         {
-            Form pActiveForm = Form.ActiveForm;
             if (pActiveForm == null) { return false; }
             string strShortcut = InternalMenuItem.KeyToString((Shortcut)keyData);
             if (strShortcut.Length == 0) { return false; }
@@ -387,7 +386,10 @@ namespace Pelvatra.PowerTouch
             {
                 if (m.Msg != WM_KEYDOWN && m.Msg != WM_SYSKEYDOWN) { return false; }
                 Keys keyData = (Keys)(int)m.WParam.ToInt64() | Control.ModifierKeys;
-                return ProcessMenuShortcut(keyData);
+                // Keys go to the window with the focus, which is in the active form.
+                Control pTarget = Control.FromHandle(m.HWnd);
+                Form pActiveForm = (pTarget as Form) ?? (pTarget != null ? pTarget.FindForm() : null) ?? Form.ActiveForm;
+                return ProcessMenuShortcut(pActiveForm, keyData);
             }
         }
 
