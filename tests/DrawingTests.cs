@@ -179,6 +179,9 @@ namespace PowerButtonDemo.Tests
 				using (Bitmap bmp = host.Draw()) { Assert.Equal(TestHost.Rgb(Color.FromArgb(0, 60, 116)), TestHost.Rgb(bmp.GetPixel(50, 0))); }
 				host.Button.XPColorScheme = asdXPColorScheme.OliveGreen;
 				using (Bitmap bmp = host.Draw()) { Assert.Equal(TestHost.Rgb(Color.FromArgb(55, 98, 6)), TestHost.Rgb(bmp.GetPixel(50, 0))); }
+				// A system without a colour scheme of its own counts as Blue.
+				host.Button.XPColorScheme = asdXPColorScheme.AutoDetect;
+				using (Bitmap bmp = host.Draw()) { Assert.Equal(TestHost.Rgb(Color.FromArgb(0, 60, 116)), TestHost.Rgb(bmp.GetPixel(50, 0))); }
 
 				host.Button.FlatStyle = asdFlatStyle.Flat;
 				host.Button.AppearanceStyle = asdAppearanceStyle.Office2003Style;

@@ -12,7 +12,6 @@ namespace Pelvatra.PowerTouch
 	{
 		private readonly Label m_lblMessage;
 		private bool m_bValidationFlag = true;
-		private int m_nDaysCount;
 
 		public PelvatraDemoDialog()
 		{
@@ -46,14 +45,8 @@ namespace Pelvatra.PowerTouch
 			m_bValidationFlag = false;
 		}
 
-		public int GetDaysCount()
-		{
-			return m_nDaysCount;
-		}
-
 		public void SetDaysCount(int nDaysCount)
 		{
-			m_nDaysCount = nDaysCount;
 			if (nDaysCount == -1)
 			{
 				m_lblMessage.Text = "The trial period of this PowerButtonDemo is over.";

@@ -91,6 +91,7 @@ namespace Pelvatra.PowerTouch
             m_dr = System.Windows.Forms.DialogResult.None;
             m_uiGracePeriod = 400;
             m_uiRepeatRate = 100;
+            m_bIsMouseInSoundApplicable = true;
 
             m_tooltip = new ToolTip();
             frmDialog = new PelvatraDemoDialog();
@@ -177,7 +178,6 @@ namespace Pelvatra.PowerTouch
         {
             if (m_bMouseIn || !m_bActive || !Enabled || m_bDisposed) { return; }
             m_bMouseIn = true;
-            m_bIsMouseInSoundApplicable = true;
             Module.SetTimer((HWND__*)Handle, TIMER_MOUSELEAVE, MOUSELEAVE_INTERVAL, null);
             if (m_bIsMouseInSoundApplicable && !DesignMode) {
                 m_bIsMouseInSoundApplicable = false;
@@ -192,6 +192,7 @@ namespace Pelvatra.PowerTouch
             m_bIsleftAfterEnter = false;
             if (!m_bMouseIn || m_bDisposed) { return; }
             m_bMouseIn = false;
+            m_bIsMouseInSoundApplicable = true;
             Module.KillTimer((HWND__*)Handle, TIMER_MOUSELEAVE);
             DrawTheButton();
         }
