@@ -138,6 +138,12 @@ namespace Pelvatra.PowerTouch
                 Module.DeleteObject(Module.GetSafeHandle((CGdiObject*)&rgnInner));
                 return;
             }
+            PenRectangle(hdc, rc, nPenStyle, crColor);
+        }
+
+        // The outline of a rectangle in a pen of the style and colour given.
+        private static unsafe void PenRectangle(HDC__* hdc, CRect rc, int nPenStyle, uint crColor)
+        {
             HPEN__* hPen = Module.CreatePen(nPenStyle, 1, crColor);
             void* pOldPen = Module.SelectObject(hdc, (void*)hPen);
             void* pOldBrush = Module.SelectObject(hdc, Module.GetStockObject(NULL_BRUSH));
@@ -245,14 +251,7 @@ namespace Pelvatra.PowerTouch
                 else { rc.left = rcMenu.right + 2; }
             }
             if (rc.right <= rc.left || rc.bottom <= rc.top) { return; }
-            HDC__* hdc = Module.GetHdc((CDC*)pdc);
-            HPEN__* hPen = Module.CreatePen(PS_DOT, 1, GetCurrentForeColor());
-            void* pOldPen = Module.SelectObject(hdc, (void*)hPen);
-            void* pOldBrush = Module.SelectObject(hdc, Module.GetStockObject(NULL_BRUSH));
-            Module.Rectangle(hdc, rc.left, rc.top, rc.right, rc.bottom);
-            Module.SelectObject(hdc, pOldBrush);
-            Module.SelectObject(hdc, pOldPen);
-            Module.DeleteObject((void*)hPen);
+            PenRectangle(Module.GetHdc((CDC*)pdc), rc, PS_DOT, GetCurrentForeColor());
         }
 
         /// <summary>
