@@ -266,14 +266,6 @@ int SetRect(RECT *r, int left, int top, int right, int bottom)
 	return 1;
 }
 
-int CopyRect(RECT *dst, const RECT *src)
-{
-	if (!dst || !src)
-		return 0;
-	*dst = *src;
-	return 1;
-}
-
 int InflateRect(RECT *r, int dx, int dy)
 {
 	r->left -= dx; r->right += dx; r->top -= dy; r->bottom += dy;
@@ -548,12 +540,7 @@ void *CreatePen(int style, int width, COLORREF color)
 
 void *GetStockObject(int object)
 {
-	switch (object) {
-	case 0: return &g_whiteBrush;   /* WHITE_BRUSH */
-	case 5: return &g_nullBrush;    /* NULL_BRUSH */
-	case 7: return &g_blackPen;     /* BLACK_PEN */
-	}
-	return NULL;
+	return object == 5 ? &g_nullBrush : NULL;  /* NULL_BRUSH */
 }
 
 void *CreateCompatibleDC(void *hdc)
@@ -1183,10 +1170,8 @@ int PlaySoundW(const WCHAR *sound, void *module, unsigned int flags)
 {
 	char line[1024];
 	const unsigned int SND_MEMORY = 0x0004, SND_RESOURCE = 0x00040004;
-	if (!sound) {
-		record("WIN32STUB_SOUND_LOG", "stop");
-		return 1;
-	}
+	if (!sound)
+		return 0;
 	if ((flags & SND_RESOURCE) == SND_RESOURCE) {
 		unsigned id = (unsigned)(uintptr_t)sound & 0xFFFFu;
 		uint32_t size = 0;
@@ -1211,11 +1196,8 @@ int PlaySoundW(const WCHAR *sound, void *module, unsigned int flags)
 		record("WIN32STUB_SOUND_LOG", line);
 		return 1;
 	}
-	char *name = utf8(sound);
-	snprintf(line, sizeof line, "file %s", name);
-	free(name);
-	record("WIN32STUB_SOUND_LOG", line);
-	return 1;
+	record("WIN32STUB_SOUND_LOG", "refused: neither WAVE data in memory nor a resource");
+	return 0;
 }
 
 /* ---- shell32: ShellExecuteW records ---- */
