@@ -94,6 +94,21 @@ namespace PowerButtonDemo.Tests
 		}
 
 		[Fact]
+		public void RightPressShowsTheContextMenu()
+		{
+			using (TestHost host = new TestHost(Flat)) {
+				int popups = 0, clicks = 0;
+				host.Button.ContextMenu = new ContextMenu(new[] { new MenuItem("Copy") });
+				host.Button.ContextMenu.Popup += delegate { popups++; };
+				host.Button.Click += delegate { clicks++; };
+				MenuTests.CloseMenuSoon(host.Button);
+				TestHost.Send(host.Button, 0x0204, 2, (15 << 16) | 20);
+				Assert.Equal(1, popups);
+				Assert.Equal(0, clicks);
+			}
+		}
+
+		[Fact]
 		public void ToggleButtonFlipsOnEachClickAndStaysDown()
 		{
 			Color down = Color.FromArgb(255, 255, 0);

@@ -30,7 +30,7 @@ namespace PowerButtonDemo.Tests
 			more.MenuItems.Add(Item("Save", Shortcut.CtrlS));
 		}
 
-		private static void CloseMenuSoon(Control button)
+		internal static void CloseMenuSoon(Control button)
 		{
 			Module.SendMessageW(button.Handle.ToInt32(), 0x0100, 0x1B, 0);
 		}
@@ -92,6 +92,14 @@ namespace PowerButtonDemo.Tests
 				host.MouseDown(60, 15);
 				Assert.Equal(1, pressed);
 				Assert.Equal(0, clicks);
+
+				int dropped = 0;
+				host.Button.MenuDropped += delegate(object sender, bool state) { if (state) { dropped++; } };
+				host.Button.MenuAutoDrop = true;
+				TestHost.Send(host.Button, 0x02A3, 0, 0);
+				CloseMenuSoon(host.Button);
+				host.MouseMove(60, 15);
+				Assert.Equal(1, dropped);
 			}
 		}
 
