@@ -266,7 +266,7 @@ namespace Pelvatra.PowerTouch
             bool bTranslucent = m_nTranslucentStyle != PowerButtonDemoEnum.asdTranslucentStyle.NoTranslucent;
             bool bRounded = IsRoundedStyleApplied();
             if (bTranslucent || bRounded) {
-                DrawParentmemoryDC();
+                if (m_cdcParentMemoryDC == IntPtr.Zero) { DrawParentmemoryDC(); }
                 Module.BitBlt(Module.GetHdc(pdc), Bounds.left, Bounds.top, Module.RectWidth(&Bounds), Module.RectHeight(&Bounds), (HDC__*)m_cdcParentMemoryDC, Bounds.left, Bounds.top, SRCCOPY);
             }
             if (IsButtonTransparent()) { return; }

@@ -2089,11 +2089,13 @@ namespace Pelvatra.PowerTouch
         protected override void OnParentBackColorChanged(EventArgs e)
         {
             base.OnParentBackColorChanged(e);
+            ReleaseParentMemoryDC();
             DrawTheButton();
         }
 
         protected override void OnParentBackgroundImageChanged(EventArgs e)
         {
+            ReleaseParentMemoryDC();
             // A redraw is needed only when the parent shows through.
             if (IsButtonTransparent()) {
                 DrawTheButton();
