@@ -68,6 +68,23 @@ namespace PowerButtonDemo.Tests
 		}
 
 		[Fact]
+		public void LeavingAfterTheMenuPartDroppedItsMenuIsNoticedToo()
+		{
+			Color mouseIn = Color.FromArgb(0, 255, 255);
+			using (TestHost host = new TestHost(b => {
+				Flat(b); b.BackColor = Color.Red; b.MouseInBackColor = mouseIn;
+				b.Menu = true; b.MenuItems.Add(new Pelvatra.PowerTouch.PowerButtonDemoMenuItem { Text = "Open" });
+			})) {
+				host.MouseMove(95, 15);
+				// The press drops the menu, which runs its own loop until the posted Escape closes it.
+				MenuTests.CloseMenuSoon(host.Button);
+				host.MouseDown(95, 15);
+				TestHost.Pump(300);
+				using (Bitmap bmp = host.Draw()) { Assert.Equal(TestHost.Rgb(Color.Red), TestHost.Rgb(bmp.GetPixel(5, 5))); }
+			}
+		}
+
+		[Fact]
 		public void SpaceMnemonicAcceptAndCancelClick()
 		{
 			using (TestHost host = new TestHost(b => { Flat(b); b.Text = "&Go"; })) {

@@ -80,11 +80,20 @@ namespace PowerButtonDemo.Tests
 		}
 
 		[Fact]
-		public void TooltipShowsTheText()
+		public void HoveringBringsUpTheTooltip()
 		{
 			using (TestHost host = new TestHost(b => b.TooltipText = "Press me")) {
 				ToolTip tip = (ToolTip)typeof(Pelvatra.PowerTouch.PowerButtonDemo).GetField("m_tooltip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host.Button);
-				Assert.Equal("Press me", tip.GetToolTip(host.Button));
+				// Without a window manager no form is active, and Mono then shows tips only with ShowAlways.
+				tip.ShowAlways = true;
+				string shown = null;
+				tip.Popup += delegate(object sender, PopupEventArgs e) { shown = tip.GetToolTip(e.AssociatedControl); };
+				System.Drawing.Point away = Cursor.Position;
+				Cursor.Position = host.Button.PointToScreen(new System.Drawing.Point(20, 15));
+				TestHost.Pump(1500);
+				Cursor.Position = away;
+				TestHost.Pump(100);
+				Assert.Equal("Press me", shown);
 				host.Button.TooltipText = null;
 				Assert.Equal("", tip.GetToolTip(host.Button));
 			}

@@ -324,6 +324,8 @@ namespace Pelvatra.PowerTouch
 
             m_bMenuPressed = true;
             m_bMenuShown = true;
+            // The popup menu takes the mouse, as on Windows, so that leaving is noticed after it.
+            Capture = false;
             DrawTheButton();
             raise_MenuDropped(this, true);
             if (m_bDisposed) { return; }

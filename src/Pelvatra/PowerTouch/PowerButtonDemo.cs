@@ -2182,6 +2182,7 @@ namespace Pelvatra.PowerTouch
             m_bIsleftAfterEnter = true;
             Invalidate();
             OnMouseEntered();
+            if (m_bActive) { base.OnMouseEnter(e); }
         }
         
         protected override void OnKeyPress(KeyPressEventArgs e)
