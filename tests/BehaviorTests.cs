@@ -68,7 +68,7 @@ namespace PowerButtonDemo.Tests
 		}
 
 		[Fact]
-		public void LeavingAfterTheMenuPartDroppedItsMenuIsNoticedToo()
+		public void LeavingAfterAPressDroppedAMenuIsNoticedToo()
 		{
 			Color mouseIn = Color.FromArgb(0, 255, 255);
 			using (TestHost host = new TestHost(b => {
@@ -79,6 +79,13 @@ namespace PowerButtonDemo.Tests
 				// The press drops the menu, which runs its own loop until the posted Escape closes it.
 				MenuTests.CloseMenuSoon(host.Button);
 				host.MouseDown(95, 15);
+				TestHost.Pump(300);
+				using (Bitmap bmp = host.Draw()) { Assert.Equal(TestHost.Rgb(Color.Red), TestHost.Rgb(bmp.GetPixel(5, 5))); }
+				// So after the context menu of a right press.
+				host.Button.ContextMenu = new ContextMenu(new[] { new MenuItem("Copy") });
+				MenuTests.CloseMenuSoon(host.Button);
+				TestHost.Send(host.Button, 0x0204, 2, (15 << 16) | 20);
+				host.MouseMove(20, 15);
 				TestHost.Pump(300);
 				using (Bitmap bmp = host.Draw()) { Assert.Equal(TestHost.Rgb(Color.Red), TestHost.Rgb(bmp.GetPixel(5, 5))); }
 			}

@@ -2453,6 +2453,7 @@ namespace Pelvatra.PowerTouch
             
             // display the menu....
             m_bIsRightButtonPressed = true;
+            Capture = false;    // the popup menu takes the mouse, as on Windows
             ContextMenu.Show( this, pt );
             m_bIsRightButtonPressed = false;
         }
