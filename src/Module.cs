@@ -1335,7 +1335,7 @@ internal partial class Module
 	}
 	public static unsafe ATL.k* AssignString([In][Out] ATL.k* b, [In][Optional] ATL.k* strSrc)
 	{
-		AssignSimpleString((ATL.aa*)b, (ushort*)strSrc);
+		AssignSimpleString((ATL.aa*)b, (strSrc != null) ? *(ushort**)strSrc : null);	// the object's first field is its character buffer
 		return b;
 	}
 	public static unsafe void AddRef([In] ATL.CStringData* b)

@@ -169,6 +169,11 @@ namespace PowerButtonDemo.Tests
 				Assert.Equal(2, items.Count);
 				Assert.False(items.Contains(more));
 				Assert.Equal(0, more.MenuItems.Count);
+
+				PowerButtonDemoMenuItem loose = new PowerButtonDemoMenuItem { Text = "Never added" };
+				loose.Disposed += delegate { disposed++; };
+				loose.CallDispose();
+				Assert.Equal(3, disposed);
 			}
 		}
 	}

@@ -239,6 +239,9 @@ namespace Pelvatra.PowerTouch
 				crcFill.Height = crcBounds.Height - 2;
 				e.Graphics.FillRectangle(brushbk, crcFill);
 			}
+			pen.Dispose();
+			brush.Dispose();
+			brushbk.Dispose();
 		}
 
 		private void DrawTextW(DrawItemEventArgs e, Rectangle crcBounds)
@@ -265,15 +268,15 @@ namespace Pelvatra.PowerTouch
 			stringFormat.LineAlignment = StringAlignment.Center;
 			stringFormat.HotkeyPrefix = HotkeyPrefix.Show;
 
-			// Selection changes only the brush colour; a disabled state then replaces the brush
-			// with gray, so disabled wins over selected.
+			// Selection changes only the brush colour; a disabled state then sets it to gray, so
+			// disabled wins over selected.
 			if(((e.State & DrawItemState.Selected) != 0) || ((e.State & DrawItemState.HotLight) != 0))
 				brush.Color = ((PowerButtonDemo)m_Owner).MenuSelectionForeColor;
 
 			if((e.State & DrawItemState.Disabled) != 0)
 			{
 				color = SystemColors.GrayText;
-				brush = (SolidBrush)SystemBrushes.FromSystemColor(color);
+				brush.Color = color;
 			}
 
 			e.Graphics.DrawString(straryStrings[0],
@@ -295,6 +298,7 @@ namespace Pelvatra.PowerTouch
 			}
 
 			stringFormat.Dispose();
+			brush.Dispose();
 		}
 
 		private void DrawMenuItemBitmap(DrawItemEventArgs e, Rectangle crcBounds)
@@ -440,6 +444,8 @@ namespace Pelvatra.PowerTouch
 			{
 				e.Graphics.FillRectangle(l_SolidBrushMenuSideBarColor, crcSideBar);
 			}
+			l_SolidBrushMenuItemBackColor.Dispose();
+			l_SolidBrushMenuSideBarColor.Dispose();
 
 			// Separators draw one line two pixels below the top, inset 3 on the left, and get no
 			// highlight, image or text.
@@ -453,6 +459,7 @@ namespace Pelvatra.PowerTouch
 				Ptemp = new Pen(((PowerButtonDemo)m_Owner).MenuSeparatorColor);
 
 				e.Graphics.DrawLine(Ptemp, crcSeparate.X, crcSeparate.Y + 1, crcSeparate.Width + crcSeparate.X, crcSeparate.Y + 1);
+				Ptemp.Dispose();
 			}
 
 			// The image rectangle is the sidebar shrunk by one pixel on each side, so a 22-pixel

@@ -2328,10 +2328,11 @@ namespace Pelvatra.PowerTouch
         {
             get {
                 CreateParams cp = base.CreateParams;
-                // Translucent styles 1 and 2 add window style 0x20 when the handle is created. A
-                // change to TranslucentStyle takes effect only once the handle is recreated.
+                // Translucent styles 1 and 2 add the extended style 0x20 (WS_EX_TRANSPARENT) when
+                // the handle is created. A change to TranslucentStyle takes effect only once the
+                // handle is recreated.
                 if ((int)m_nTranslucentStyle > 0 && (int)m_nTranslucentStyle <= 2) {
-                    cp.Style |= 0x20;
+                    cp.ExStyle |= 0x20;
                 }
                 return cp;
             }

@@ -525,16 +525,15 @@ namespace Pelvatra.PowerTouch
 							}
 						}
 					}
-					// A top-level item (no parent) is looked up in the owner's collection, so
-					// m_ctlOwner must be a PowerButtonDemo and must be set before disposing such
-					// an item.
+					// A top-level item (no parent) is looked up in the owner's collection; an item
+					// that was never given an owner stands in no collection.
 					PowerButtonDemo pOwner = (PowerButtonDemo) m_ctlOwner;
 					PowerButtonDemoMenuItemCollection CurrentCollection;
 
 					if (this.GetParent() != null)
 						CurrentCollection = GetParent().MenuItems;
 					else
-						CurrentCollection = pOwner.MenuItems;
+						CurrentCollection = (pOwner != null) ? pOwner.MenuItems : null;
 
 					// The item is removed from its collection only after its children have been
 					// disposed, and the Disposed event is raised only after that removal.
