@@ -474,8 +474,8 @@ namespace Pelvatra.PowerTouch
             get { return m_strTooltipText; }
             set {
                 m_strTooltipText = value ?? string.Empty;
-                    // An empty text shows no tooltip.
-                    m_tooltip.SetToolTip(this, m_strTooltipText);
+                // An empty text shows no tooltip.
+                m_tooltip.SetToolTip(this, m_strTooltipText);
             }
         }
 
