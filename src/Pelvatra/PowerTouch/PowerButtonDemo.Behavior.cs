@@ -181,7 +181,7 @@ namespace Pelvatra.PowerTouch
             Module.SetTimer((HWND__*)Handle, TIMER_MOUSELEAVE, MOUSELEAVE_INTERVAL, null);
             if (m_bIsMouseInSoundApplicable && !DesignMode) {
                 m_bIsMouseInSoundApplicable = false;
-                PlayMouseInSound();
+                PlayButtonSound(m_nMouseInSound, m_hgMouseInSoundMemory);
             }
             DrawTheButton();
             if (m_bMenu && m_bMenuAutoDrop && !m_bMenuShown) { DropMenu(); }
@@ -270,7 +270,7 @@ namespace Pelvatra.PowerTouch
         protected override void OnClick(EventArgs e)
         {
             if (!m_bActive || !Enabled || m_bDisposed) { return; }
-            PlayClickSound();
+            PlayButtonSound(m_nClickSound, m_hgClickSoundMemory);
             if (m_bHyperlink) { OpenHyperlink(); }
             Form form = FindForm();
             if (form != null && m_dr != System.Windows.Forms.DialogResult.None) {
@@ -400,25 +400,8 @@ namespace Pelvatra.PowerTouch
         //  Sounds and hyperlink
         //***********************************************************
 
-        private unsafe void PlayClickSound()
-        {
-            if (m_nClickSound == PowerButtonDemoEnum.asdClickSound.NoSound) { return; }
-            if (m_nClickSound == PowerButtonDemoEnum.asdClickSound.Custom) {
-                if (m_hgClickSoundMemory != IntPtr.Zero) {
-                    IntPtr ptrTemp = Module.GlobalLock(m_hgClickSoundMemory);
-                    // SND_MEMORY | SND_ASYNC
-                    Module.PlaySoundW(IntPtr.Add(ptrTemp, 4), 0, 5u);
-                    Module.GlobalUnlock(m_hgClickSoundMemory);
-                }
-            }
-            else {
-                // SND_RESOURCE | SND_ASYNC
-                Module.PlaySoundW((ushort)((int)m_nClickSound + 100), Module.g_hInstance, 0x40005u);
-            }
-        }
-
         /// <summary>
-        /// Loads a .wav file into global memory as PlayMouseInSound plays it: its length in the
+        /// Loads a .wav file into global memory as PlayButtonSound plays it: its length in the
         /// first 4 bytes, the file after them. The block it replaces is freed; an empty name
         /// leaves none. A file that cannot be read is refused with a message and changes nothing.
         /// </summary>

@@ -2768,22 +2768,24 @@ namespace Pelvatra.PowerTouch
                 (((uint)(g - g * 0.25)) & 255)) * 256 + (((uint)(b - b * 0.25)) & 255);
         }
 
-        private unsafe void PlayMouseInSound()
+        // Plays the mouse-in or the click sound: nSound is its setting, hgSoundMemory the
+        // custom .wav that LoadSoundFile loaded for it.
+        private unsafe void PlayButtonSound(PowerButtonDemoEnum.asdClickSound nSound, IntPtr hgSoundMemory)
         {
             // A value of 0 means no sound is played.
-            if (m_nMouseInSound != 0) {
-                if (m_nMouseInSound == PowerButtonDemoEnum.asdClickSound.Custom) {
-                    if (m_hgMouseInSoundMemory != IntPtr.Zero) {
+            if (nSound != 0) {
+                if (nSound == PowerButtonDemoEnum.asdClickSound.Custom) {
+                    if (hgSoundMemory != IntPtr.Zero) {
                         IntPtr ptrTemp;
-                        ptrTemp = Module.GlobalLock(m_hgMouseInSoundMemory);
+                        ptrTemp = Module.GlobalLock(hgSoundMemory);
                         // SND_MEMORY | SND_ASYNC
                         Module.PlaySoundW(IntPtr.Add(ptrTemp, 4), 0, 5u);
-                        Module.GlobalUnlock(m_hgMouseInSoundMemory);
+                        Module.GlobalUnlock(hgSoundMemory);
                     }
                 }
                 else {
                     // SND_RESOURCE | SND_ASYNC
-                    Module.PlaySoundW((ushort)((int)m_nMouseInSound + 100), Module.g_hInstance, 0x40005u);
+                    Module.PlaySoundW((ushort)((int)nSound + 100), Module.g_hInstance, 0x40005u);
                 }
             }
         }
