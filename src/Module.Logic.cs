@@ -25,7 +25,7 @@ internal partial class Module
 	public static unsafe int DeleteDC(IntPtr hdc) { return DeleteDC((HDC__*)hdc); }
 	public static unsafe uint GetPixel(IntPtr hdc, int x, int y) { return GetPixel((HDC__*)hdc, x, y); }
 	public static unsafe uint SetPixel(IntPtr hdc, int x, int y, uint crColor) { return SetPixel((HDC__*)hdc, x, y, crColor); }
-	public static unsafe IntPtr xe(IntPtr hDC) { return (IntPtr)xe((HDC__*)hDC); }
+	public static unsafe IntPtr DcFromHandle(IntPtr hDC) { return (IntPtr)DcFromHandle((HDC__*)hDC); }
 	public static unsafe int EnableWindow(int hWnd, int bEnable) { return EnableWindow((HWND__*)hWnd, bEnable); }
 	public static unsafe int SetCapture(int hWnd) { return (int)SetCapture((HWND__*)hWnd); }
 	public static unsafe int SendMessageW(int hWnd, uint Msg, uint wParam, int lParam) { return SendMessageW((HWND__*)hWnd, Msg, wParam, lParam); }

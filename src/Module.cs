@@ -79,43 +79,43 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int wu([In] CGdiObject* __s_this, [In] void* h);
+	public static extern unsafe int GdiObjectAttach([In] CGdiObject* __s_this, [In] void* h);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void qn([In][Out] ATL.aa* __s_this, [In] int nLength);
+	public static extern unsafe void Fork([In][Out] ATL.CSimpleStringT* __s_this, [In] int nLength);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void qu([In][Out] ATL.aa* __s_this, [In] int nLength);
+	public static extern unsafe void Reallocate([In][Out] ATL.CSimpleStringT* __s_this, [In] int nLength);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int rb([In][Out] ATL.k* __s_this, [In] HINSTANCE__* hInstance, [In] uint nID);
+	public static extern unsafe int LoadString([In][Out] ATL.CStringT* __s_this, [In] HINSTANCE__* hInstance, [In] uint nID);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe ATL.ATLSTRINGRESOURCEIMAGE* re([In] HINSTANCE__* hInstance, [In] HRSRC__* hResource, [In] uint id);
+	public static extern unsafe ATL.ATLSTRINGRESOURCEIMAGE* AtlGetStringResourceImage([In] HINSTANCE__* hInstance, [In] HRSRC__* hResource, [In] uint id);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void se([In][Out] ATL.aa* __s_this, [In] ushort* pszSrc, [In] int nLength);
+	public static extern unsafe void SetString([In][Out] ATL.CSimpleStringT* __s_this, [In] ushort* pszSrc, [In] int nLength);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void sk([In] ATL.k* __s_this);
+	public static extern unsafe void StringDestructor([In] ATL.CStringT* __s_this);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe ATL.CStringData* si([In] ATL.CStringData* pData);
+	public static extern unsafe ATL.CStringData* CloneData([In] ATL.CStringData* pData);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void tt([In][Out] ATL.aa* __s_this, [In] ushort ch);
+	public static extern unsafe void SimpleStringAppendChar([In][Out] ATL.CSimpleStringT* __s_this, [In] ushort ch);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe ATL.aa* rg([In][Out] ATL.aa* __s_this, [In] ushort* pchSrc, [In] int nLength, [In] ATL.IAtlStringMgr* pStringMgr);
+	public static extern unsafe ATL.CSimpleStringT* ConstructSimpleString([In][Out] ATL.CSimpleStringT* __s_this, [In] ushort* pchSrc, [In] int nLength, [In] ATL.IAtlStringMgr* pStringMgr);
 
 	[DllImport("gdi32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -131,7 +131,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int wv([In] CDC* __s_this, [In] HDC__* hDC);
+	public static extern unsafe int DcAttach([In] CDC* __s_this, [In] HDC__* hDC);
 
 	[DllImport("gdi32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -139,7 +139,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CGdiObject* ww([In] HDC__* __s_this, [In] void* h);
+	public static extern unsafe CGdiObject* DcSelectGdiObject([In] HDC__* __s_this, [In] void* h);
 
 	[DllImport("gdi32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -183,11 +183,11 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=false, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CBrush* ut([In][Out] CBrush* __s_this, [In] uint crColor);
+	public static extern unsafe CBrush* ConstructBrush([In][Out] CBrush* __s_this, [In] uint crColor);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CBrush* rn([In][Out] CDC* __s_this, [In] CBrush* pNewBrush);
+	public static extern unsafe CBrush* DcSelectObject([In][Out] CDC* __s_this, [In] CBrush* pNewBrush);
 
 	[DllImport("gdi32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -227,11 +227,11 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint wz([In] CDC* __s_this, [In] uint setBkColor);
+	public static extern unsafe uint DcSetBkColor([In] CDC* __s_this, [In] uint setBkColor);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint xa([In] CDC* __s_this, [In] uint setTextColor);
+	public static extern unsafe uint DcSetTextColor([In] CDC* __s_this, [In] uint setTextColor);
 
 	[DllImport("gdi32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -279,11 +279,11 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=false, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CPen* rn([In][Out] CDC* __s_this, [In] CPen* pNewPen);
+	public static extern unsafe CPen* DcSelectObject([In][Out] CDC* __s_this, [In] CPen* pNewPen);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CPen* vb([In][Out] CPen* __s_this, [In][MarshalAs(UnmanagedType.I4)] int nPenStyle, [In][MarshalAs(UnmanagedType.I4)] int nWidth, [In] uint crColor);
+	public static extern unsafe CPen* ConstructPen([In][Out] CPen* __s_this, [In][MarshalAs(UnmanagedType.I4)] int nPenStyle, [In][MarshalAs(UnmanagedType.I4)] int nWidth, [In] uint crColor);
 
 	[DllImport("gdi32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -335,7 +335,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CGdiObject* xd([In][Out] void* ph);
+	public static extern unsafe CGdiObject* GdiObjectFromHandle([In][Out] void* ph);
 
 	[DllImport("gdi32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -439,7 +439,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CDC* xe([In] HDC__* hDC);
+	public static extern unsafe CDC* DcFromHandle([In] HDC__* hDC);
 
 	[DllImport("user32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -459,7 +459,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=false, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CWnd* xf([In] HWND__* hWnd);
+	public static extern unsafe CWnd* WndFromHandle([In] HWND__* hWnd);
 
 	[DllImport("user32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -475,7 +475,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CClientDC* xh([In][Out] CClientDC* __s_this, [In] CWnd* pWnd);
+	public static extern unsafe CClientDC* ConstructClientDC([In][Out] CClientDC* __s_this, [In] CWnd* pWnd);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -515,7 +515,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int xk([In] CDC* __s_this, [In] int nSavedDC);
+	public static extern unsafe int DcRestoreDC([In] CDC* __s_this, [In] int nSavedDC);
 
 	[DllImport("kernel32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Ansi, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -579,7 +579,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int xl([In] CDC* __s_this, [In] CRgn* pRgn, [In] int nMode);
+	public static extern unsafe int DcSelectClipRgn([In] CDC* __s_this, [In] CRgn* pRgn, [In] int nMode);
 
 	[DllImport("user32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -627,7 +627,7 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe CFile* xo([In][Out] CFile* __s_this, [In] ushort* lpszFileName, [In] uint nOpenFlags);
+	public static extern unsafe CFile* ConstructFile([In][Out] CFile* __s_this, [In] ushort* lpszFileName, [In] uint nOpenFlags);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -655,11 +655,11 @@ internal partial class Module
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int xr([In] CWnd* __s_this, [In] int nCmdShow);
+	public static extern unsafe int WndShowWindow([In] CWnd* __s_this, [In] int nCmdShow);
 
 	[DllImport("mfc80u.dll", CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int xs([In] CWnd* __s_this, [In] CWnd* pWndInsertAfter, [In] int x, [In] int y, [In] int cx, [In] int cy, [In] uint nFlags);
+	public static extern unsafe int WndSetWindowPos([In] CWnd* __s_this, [In] CWnd* pWndInsertAfter, [In] int x, [In] int y, [In] int cx, [In] int cy, [In] uint nFlags);
 
 	[DllImport("user32.dll", CallingConvention=CallingConvention.StdCall, CharSet=CharSet.Unicode, ExactSpelling=true, PreserveSig=true, SetLastError=false)]
 	[SuppressUnmanagedCodeSecurity]
@@ -944,18 +944,18 @@ internal partial class Module
 		return (short)size.Width;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool StringEquals([In] ATL.k* str1, [In] ATL.k* str2)
+	public static unsafe bool StringEquals([In] ATL.CStringT* str1, [In] ATL.CStringT* str2)
 	{
 		// Both strings are reached through the first field of each object. wcscmp compares code
 		// units ordinally, so the test is case-sensitive and ignores locale. Neither pointer may
 		// be null.
 		return wcscmp(*(ushort**)str1, *(ushort**)str2) == 0;
 	}
-	public static unsafe int StringCompare([In] ATL.k* b, [In] ushort* psz)
+	public static unsafe int StringCompare([In] ATL.CStringT* b, [In] ushort* psz)
 	{
 		return wcscmp(*(ushort**)b, psz);
 	}
-	public static unsafe ushort* GetString([In] ATL.aa* b)
+	public static unsafe ushort* GetString([In] ATL.CSimpleStringT* b)
 	{
 		return *(ushort**)b;
 	}
@@ -963,14 +963,14 @@ internal partial class Module
 	{
 		return wcscmp(pszA, pszB);
 	}
-	public static unsafe ATL.CStringData* GetData([In] ATL.aa* b)
+	public static unsafe ATL.CStringData* GetData([In] ATL.CSimpleStringT* b)
 	{
 		// The character pointer stored in the string sits 16 bytes past its header. The header
 		// holds the current length at +4, the allocated length at +8 and the reference count at
 		// +12. Every helper that steps back by 16 depends on this layout.
 		return (ATL.CStringData*)(*(byte**)b - 16);
 	}
-	public static unsafe ushort* ToPointer([In] ATL.aa* b)
+	public static unsafe ushort* ToPointer([In] ATL.CSimpleStringT* b)
 	{
 		return *(ushort**)b;
 	}
@@ -984,7 +984,7 @@ internal partial class Module
 		// 32 bits wide, which is also the layout the fixed offsets in this class assume.
 		return (void*)InterlockedExchange((int*)pp, (int)pNew);
 	}
-	public static unsafe ushort* GetBuffer([In] ATL.aa* b, [In] int nMinBufferLength)
+	public static unsafe ushort* GetBuffer([In] ATL.CSimpleStringT* b, [In] int nMinBufferLength)
 	{
 		ATL.CStringData* data = (ATL.CStringData*)(*(byte**)b - 16);
 		// The test is negative when the buffer is shared (refs above 1 makes 1 - refs negative) or
@@ -998,7 +998,7 @@ internal partial class Module
 		}
 		return *(ushort**)b;
 	}
-	public static unsafe ushort* PrepareWrite([In] ATL.aa* b, [In] int nLength)
+	public static unsafe ushort* PrepareWrite([In] ATL.CSimpleStringT* b, [In] int nLength)
 	{
 		ATL.CStringData* data = (ATL.CStringData*)(*(byte**)b - 16);
 		// Same sign-bit test as GetBuffer: a shared buffer or an allocation shorter than nLength
@@ -1009,7 +1009,7 @@ internal partial class Module
 		}
 		return *(ushort**)b;
 	}
-	public static unsafe void PrepareWriteInternal([In] ATL.aa* b, [In] int nLength)
+	public static unsafe void PrepareWriteInternal([In] ATL.CSimpleStringT* b, [In] int nLength)
 	{
 		// The requested length is never allowed to drop below the current data length, so the
 		// existing characters always fit in the new buffer.
@@ -1019,11 +1019,11 @@ internal partial class Module
 		{
 			nLength = dataLength;
 		}
-		// A shared buffer is handed to qn with the adjusted length instead of being grown in
+		// A shared buffer is handed to Fork with the adjusted length instead of being grown in
 		// place.
 		if (*(int*)((byte*)data + 12) > 1)
 		{
-			qn(b, nLength);
+			Fork(b, nLength);
 		}
 		else
 		{
@@ -1047,7 +1047,7 @@ internal partial class Module
 				{
 					newLength = nLength;
 				}
-				qu(b, newLength);
+				Reallocate(b, newLength);
 			}
 		}
 	}
@@ -1076,7 +1076,7 @@ internal partial class Module
 		// The characters follow the 16-byte header directly.
 		return (void*)((byte*)b + 16);
 	}
-	public static unsafe void AttachData([In] ATL.aa* b, [In] ATL.CStringData* pData)
+	public static unsafe void AttachData([In] ATL.CSimpleStringT* b, [In] ATL.CStringData* pData)
 	{
 		*(void**)b = (byte*)pData + 16;
 	}
@@ -1087,7 +1087,7 @@ internal partial class Module
 		return *(int*)((byte*)b + 12) < 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool LoadFromResourceId([In] ATL.k* b, [In][Optional] void* pv)
+	public static unsafe bool LoadFromResourceId([In] ATL.CStringT* b, [In][Optional] void* pv)
 	{
 		bool result = false;
 		if (pv != null)
@@ -1101,16 +1101,16 @@ internal partial class Module
 				HINSTANCE__* hInstance = AfxFindStringResourceHandle(num);
 				if (hInstance != null)
 				{
-					rb(b, hInstance, num);
+					LoadString(b, hInstance, num);
 				}
 				// True is returned for every ID-shaped pv, whether or not a resource handle was
-				// found and rb was called.
+				// found and LoadString was called.
 				result = true;
 			}
 		}
 		return result;
 	}
-	public static unsafe int LoadString([In] ATL.k* b, [In] uint nID)
+	public static unsafe int LoadString([In] ATL.CStringT* b, [In] uint nID)
 	{
 		HINSTANCE__* hInstance = AfxFindStringResourceHandle(nID);
 		int result;
@@ -1121,7 +1121,7 @@ internal partial class Module
 		}
 		else
 		{
-			result = rb(b, hInstance, nID);
+			result = LoadString(b, hInstance, nID);
 		}
 		return result;
 	}
@@ -1133,13 +1133,13 @@ internal partial class Module
 	{
 		// String resources are stored in blocks of 16, and block numbers start at 1, so the block
 		// is (id >> 4) + 1. For id 35 that is block 3. Type 6 is the string-table resource type. A
-		// missing block returns null without calling re.
+		// missing block returns null without calling AtlGetStringResourceImage.
 		HRSRC__* resource = FindResourceW(hInstance, (ushort*)(ushort)((id >> 4) + 1u), (ushort*)6);
 		if (resource == null)
 		{
 			return null;
 		}
-		return re(hInstance, resource, id);
+		return AtlGetStringResourceImage(hInstance, resource, id);
 	}
 	public static unsafe int GetCharCount([In] ushort* pszSrc, [In] int nLength)
 	{
@@ -1149,9 +1149,9 @@ internal partial class Module
 	}
 	public static unsafe int CreateBitmapObject([In] CBitmap* b, [In] int nWidth, [In] int nHeight, [In] uint nPlanes, [In] uint nBitcount, [In][Optional] void* lpBits)
 	{
-		// The bitmap handle from CreateBitmap is handed to wu together with b, and the result of
-		// wu is returned.
-		return wu((CGdiObject*)b, CreateBitmap(nWidth, nHeight, nPlanes, nBitcount, lpBits));
+		// The bitmap handle from CreateBitmap is handed to GdiObjectAttach together with b, and
+		// the result of GdiObjectAttach is returned.
+		return GdiObjectAttach((CGdiObject*)b, CreateBitmap(nWidth, nHeight, nPlanes, nBitcount, lpBits));
 	}
 	public static unsafe int DcBitBlt([In] CDC* b, [In] int x, [In] int y, [In] int nWidth, [In] int nHeight, [In][Optional] CDC* pSrcDC, [In] int xSrc, [In] int ySrc, [In] uint dwRop)
 	{
@@ -1219,8 +1219,8 @@ internal partial class Module
 		{
 			handle = *(void**)((byte*)pBitmap + 4);
 		}
-		// A null bitmap passes a null handle to ww.
-		return (CBitmap*)ww(*(HDC__**)((byte*)b + 4), handle);
+		// A null bitmap passes a null handle to DcSelectGdiObject.
+		return (CBitmap*)DcSelectGdiObject(*(HDC__**)((byte*)b + 4), handle);
 	}
 	public static unsafe void* GetSafeHandle([In] CGdiObject* b)
 	{
@@ -1237,7 +1237,7 @@ internal partial class Module
 	}
 	public static unsafe int CreateCompatibleBitmapObject([In] CBitmap* b, [In] CDC* pDC, [In] int nWidth, [In] int nHeight)
 	{
-		return wu((CGdiObject*)b, CreateCompatibleBitmap(*(HDC__**)((byte*)pDC + 4), nWidth, nHeight));
+		return GdiObjectAttach((CGdiObject*)b, CreateCompatibleBitmap(*(HDC__**)((byte*)pDC + 4), nWidth, nHeight));
 	}
 	public static unsafe void Serialize([In] CObject* b, [In][Out] CArchive* ar)
 	{
@@ -1260,7 +1260,7 @@ internal partial class Module
 		{
 			hdc = *(HDC__**)((byte*)pDC + 4);
 		}
-		return wv(b, CreateCompatibleDC(hdc));
+		return DcAttach(b, CreateCompatibleDC(hdc));
 	}
 	public static unsafe tagRECT* AsRect([In] CRect* b)
 	{
@@ -1270,7 +1270,7 @@ internal partial class Module
 	{
 		return AfxGetStringManager();
 	}
-	public static unsafe ATL.k* AssignString([In][Out] ATL.k* b, [In][Optional] ushort* pszSrc)
+	public static unsafe ATL.CStringT* AssignString([In][Out] ATL.CStringT* b, [In][Optional] ushort* pszSrc)
 	{
 		int nLength;
 		if (pszSrc != null)
@@ -1283,11 +1283,11 @@ internal partial class Module
 		{
 			nLength = 0;
 		}
-		// b is handed to se with the source and its length; a null source gives length 0.
-		se((ATL.aa*)b, pszSrc, nLength);
+		// b is handed to SetString with the source and its length; a null source gives length 0.
+		SetString((ATL.CSimpleStringT*)b, pszSrc, nLength);
 		return b;
 	}
-	public static unsafe ATL.aa* AssignSimpleString([In] ATL.aa* b, [In][Optional] ushort* pszSrc)
+	public static unsafe ATL.CSimpleStringT* AssignSimpleString([In] ATL.CSimpleStringT* b, [In][Optional] ushort* pszSrc)
 	{
 		int nLength;
 		if (pszSrc != null)
@@ -1298,10 +1298,10 @@ internal partial class Module
 		{
 			nLength = 0;
 		}
-		se(b, pszSrc, nLength);
+		SetString(b, pszSrc, nLength);
 		return b;
 	}
-	public static unsafe void SetString([In] ATL.aa* b, [In][Optional] ushort* pszSrc)
+	public static unsafe void SetString([In] ATL.CSimpleStringT* b, [In][Optional] ushort* pszSrc)
 	{
 		int nLength;
 		if (pszSrc != null)
@@ -1312,7 +1312,7 @@ internal partial class Module
 		{
 			nLength = 0;
 		}
-		se(b, pszSrc, nLength);
+		SetString(b, pszSrc, nLength);
 	}
 	public static unsafe void CopyChars([In] ushort* pchDest, [In] ushort* pchSrc, [In] int nChars)
 	{
@@ -1333,9 +1333,9 @@ internal partial class Module
 		}
 		return result;
 	}
-	public static unsafe ATL.k* AssignString([In][Out] ATL.k* b, [In][Optional] ATL.k* strSrc)
+	public static unsafe ATL.CStringT* AssignString([In][Out] ATL.CStringT* b, [In][Optional] ATL.CStringT* strSrc)
 	{
-		AssignSimpleString((ATL.aa*)b, (strSrc != null) ? *(ushort**)strSrc : null);	// the object's first field is its character buffer
+		AssignSimpleString((ATL.CSimpleStringT*)b, (strSrc != null) ? *(ushort**)strSrc : null);	// the object's first field is its character buffer
 		return b;
 	}
 	public static unsafe void AddRef([In] ATL.CStringData* b)
@@ -1387,7 +1387,7 @@ internal partial class Module
 	}
 	public static unsafe int CreatePolygonRegion([In][Out] CRgn* b, [In] tagPOINT* lpPoints, [In] int nCount, [In] int nMode)
 	{
-		return wu((CGdiObject*)b, CreatePolygonRgn(lpPoints, nCount, nMode));
+		return GdiObjectAttach((CGdiObject*)b, CreatePolygonRgn(lpPoints, nCount, nMode));
 	}
 	public static unsafe CPoint* InitPoint([In] CPoint* b)
 	{
@@ -1481,11 +1481,11 @@ internal partial class Module
 		}
 		return 1;
 	}
-	public static unsafe void* DeletingDestructor([In] ATL.k* b, [In] uint flags)
+	public static unsafe void* DeletingDestructor([In] ATL.CStringT* b, [In] uint flags)
 	{
-		sk(b);
-		// Bit 0 of flags asks for the memory to be freed after sk runs; the other bits are
-		// ignored. The returned pointer is b even after it has been freed.
+		StringDestructor(b);
+		// Bit 0 of flags asks for the memory to be freed after StringDestructor runs; the other
+		// bits are ignored. The returned pointer is b even after it has been freed.
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)b);
@@ -1493,7 +1493,7 @@ internal partial class Module
 		return (void*)b;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool StringNotEquals([In] ATL.k* str1, [In] ATL.k* str2)
+	public static unsafe bool StringNotEquals([In] ATL.CStringT* str1, [In] ATL.CStringT* str2)
 	{
 		bool result;
 		// This is the exact negation of StringEquals, with the same ordinal comparison.
@@ -1530,14 +1530,14 @@ internal partial class Module
 		*(int*)((byte*)b + 4) = (short)(dwPoint >> 16);
 		return b;
 	}
-	public static unsafe ATL.k* AppendChar([In] ATL.k* b, [In] ushort ch)
+	public static unsafe ATL.CStringT* AppendChar([In] ATL.CStringT* b, [In] ushort ch)
 	{
-		tt((ATL.aa*)b, ch);
+		SimpleStringAppendChar((ATL.CSimpleStringT*)b, ch);
 		return b;
 	}
-	public static unsafe ATL.aa* AppendChar([In] ATL.aa* b, [In] ushort ch)
+	public static unsafe ATL.CSimpleStringT* AppendChar([In] ATL.CSimpleStringT* b, [In] ushort ch)
 	{
-		tt(b, ch);
+		SimpleStringAppendChar(b, ch);
 		return b;
 	}
 	public static unsafe void DcFillRect([In] CDC* b, [In] tagRECT* lpRect, [In][Optional] CBrush* pBrush)
@@ -1555,7 +1555,7 @@ internal partial class Module
 	}
 	public static unsafe int CreateSolidBrushObject([In][Out] CBrush* b, [In] uint crColor)
 	{
-		return wu((CGdiObject*)b, CreateSolidBrush(crColor));
+		return GdiObjectAttach((CGdiObject*)b, CreateSolidBrush(crColor));
 	}
 	public static unsafe uint DcGetBkColor([In] CDC* b)
 	{
@@ -1611,7 +1611,7 @@ internal partial class Module
 	}
 	public static unsafe int CreateRoundRectRegion([In][Out] CRgn* b, [In] int x1, [In] int y1, [In] int x2, [In] int y2, [In] int x3, [In] int y3)
 	{
-		return wu((CGdiObject*)b, CreateRoundRectRgn(x1, y1, x2, y2, x3, y3));
+		return GdiObjectAttach((CGdiObject*)b, CreateRoundRectRgn(x1, y1, x2, y2, x3, y3));
 	}
 	public static unsafe int WndSendMessage([In] CWnd* b, [In] uint message, [In] uint wParam, [In] int lParam)
 	{
@@ -1625,9 +1625,9 @@ internal partial class Module
 	}
 	public static unsafe CDC* WndGetDC([In][Out] CWnd* b)
 	{
-		// The raw DC from GetDC is wrapped by xe; releasing it stays the caller's job, for example
-		// through WndReleaseDC.
-		return xe(GetDC(*(HWND__**)((byte*)b + 28)));
+		// The raw DC from GetDC is wrapped by DcFromHandle; releasing it stays the caller's job,
+		// for example through WndReleaseDC.
+		return DcFromHandle(GetDC(*(HWND__**)((byte*)b + 28)));
 	}
 	public static unsafe int WndKillTimer([In][Out] CWnd* b, [In] uint nIDEvent)
 	{
@@ -1648,7 +1648,7 @@ internal partial class Module
 	}
 	public static unsafe CWnd* WndSetCapture([In] CWnd* b)
 	{
-		return xf(SetCapture(*(HWND__**)((byte*)b + 28)));
+		return WndFromHandle(SetCapture(*(HWND__**)((byte*)b + 28)));
 	}
 	public static unsafe CWinApp* AfxGetApp()
 	{
@@ -1673,25 +1673,25 @@ internal partial class Module
 		// Text metrics come from the attribute handle at +8, not from the output handle at +4.
 		return GetTextMetricsW(*(HDC__**)((byte*)b + 8), lpMetrics);
 	}
-	public static unsafe ATL.k* CopyConstructString([In][Out][Optional] ATL.k* b, [In] ATL.k* strSrc)
+	public static unsafe ATL.CStringT* CopyConstructString([In][Out][Optional] ATL.CStringT* b, [In] ATL.CStringT* strSrc)
 	{
-		ATL.CStringData* data = si((ATL.CStringData*)(*(byte**)strSrc - 16));
+		ATL.CStringData* data = CloneData((ATL.CStringData*)(*(byte**)strSrc - 16));
 		*(void**)b = (byte*)data + 16;
 		return b;
 	}
-	public static unsafe ATL.aa* CopyConstructSimpleString([In][Out][Optional] ATL.aa* b, [In] ATL.aa* strSrc)
+	public static unsafe ATL.CSimpleStringT* CopyConstructSimpleString([In][Out][Optional] ATL.CSimpleStringT* b, [In] ATL.CSimpleStringT* strSrc)
 	{
 		ATL.CStringData* data = (ATL.CStringData*)(*(byte**)strSrc - 16);
-		*(void**)b = (byte*)si(data) + 16;
+		*(void**)b = (byte*)CloneData(data) + 16;
 		return b;
 	}
 	public static unsafe int CreateRectRegion([In] CRgn* b, [In] int x1, [In] int y1, [In] int x2, [In] int y2)
 	{
-		return wu((CGdiObject*)b, CreateRectRgn(x1, y1, x2, y2));
+		return GdiObjectAttach((CGdiObject*)b, CreateRectRgn(x1, y1, x2, y2));
 	}
 	public static unsafe CFont* FontFromHandle([In][Out][Optional] HFONT__* hFont)
 	{
-		return (CFont*)xd((void*)hFont);
+		return (CFont*)GdiObjectFromHandle((void*)hFont);
 	}
 	public static unsafe int WndRedrawWindow([In][Out] CWnd* b, [In][Optional] tagRECT* lpRectUpdate, [In][Optional] CRgn* prgnUpdate, [In] uint flags)
 	{
@@ -1721,7 +1721,7 @@ internal partial class Module
 		{
 			bitmap = *(HBITMAP__**)((byte*)pBitmap + 4);
 		}
-		return wu((CGdiObject*)b, CreatePatternBrush(bitmap));
+		return GdiObjectAttach((CGdiObject*)b, CreatePatternBrush(bitmap));
 	}
 	public static unsafe void WndGetClientRect([In] CWnd* b, [Out] tagRECT* lpRect)
 	{
@@ -1729,11 +1729,11 @@ internal partial class Module
 	}
 	public static unsafe CPen* PenFromHandle([In][Out][Optional] HPEN__* hPen)
 	{
-		return (CPen*)xd((void*)hPen);
+		return (CPen*)GdiObjectFromHandle((void*)hPen);
 	}
 	public static unsafe int CreatePenObject([In][Out] CPen* b, [In] int nPenStyle, [In] int nWidth, [In] uint crColor)
 	{
-		return wu((CGdiObject*)b, CreatePen(nPenStyle, nWidth, crColor));
+		return GdiObjectAttach((CGdiObject*)b, CreatePen(nPenStyle, nWidth, crColor));
 	}
 	public static unsafe void DcFrameRect([In] CDC* b, [In] tagRECT* lpRect, [In][Optional] CBrush* pBrush)
 	{
@@ -1750,7 +1750,7 @@ internal partial class Module
 	}
 	public static unsafe CBrush* BrushFromHandle([In][Out][Optional] HBRUSH__* hBrush)
 	{
-		return (CBrush*)xd((void*)hBrush);
+		return (CBrush*)GdiObjectFromHandle((void*)hBrush);
 	}
 	public static unsafe void RectSetRect([In][Out] CRect* b, [In] int x1, [In] int y1, [In] int x2, [In] int y2)
 	{
@@ -1762,7 +1762,7 @@ internal partial class Module
 	}
 	public static unsafe CWnd* WndGetParent([In][Out] CWnd* b)
 	{
-		return xf(GetParent(*(HWND__**)((byte*)b + 28)));
+		return WndFromHandle(GetParent(*(HWND__**)((byte*)b + 28)));
 	}
 	public static unsafe CRect* InitRect([In][Out] CRect* b)
 	{
@@ -1980,9 +1980,9 @@ internal partial class Module
 		}
 		return result;
 	}
-	public static unsafe ATL.k* ConstructString([In][Out] ATL.k* b, [In] ushort* pch, [In] int nLength, [In][Optional] ATL.IAtlStringMgr* pStringMgr)
+	public static unsafe ATL.CStringT* ConstructString([In][Out] ATL.CStringT* b, [In] ushort* pch, [In] int nLength, [In][Optional] ATL.IAtlStringMgr* pStringMgr)
 	{
-		rg((ATL.aa*)b, pch, nLength, pStringMgr);
+		ConstructSimpleString((ATL.CSimpleStringT*)b, pch, nLength, pStringMgr);
 		return b;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -66,8 +66,8 @@ namespace ATL
 {
 	// CStringT and CSimpleStringT hold one character pointer; the 16-byte CStringData header
 	// (manager, length, allocated length, references) sits before the characters.
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct k { }
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct aa { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CStringT { }
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct CSimpleStringT { }
 	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct CStringData { }
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IAtlStringMgr { }
 	[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ATLSTRINGRESOURCEIMAGE { }

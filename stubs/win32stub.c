@@ -776,7 +776,7 @@ int FillRgn(void *hdc, void *hrgn, void *hbrush)
 
 /* ---- mfc80u: CDC::FromHandle, CGdiObject::Attach, CDC::SelectClipRgn ---- */
 /* A CDC as Module reads it: the HDC at +4 (the vtable before it). */
-void *xe(void *hdc)
+void *DcFromHandle(void *hdc)
 {
 	static unsigned char blocks[256][16];
 	static int next;
@@ -788,13 +788,13 @@ void *xe(void *hdc)
 	return block;
 }
 
-int wu(void *object, void *handle)
+int GdiObjectAttach(void *object, void *handle)
 {
 	memcpy((unsigned char *)object + 4, &handle, sizeof handle);
 	return handle != NULL;
 }
 
-int xl(void *cdc, void *crgn, int mode)
+int DcSelectClipRgn(void *cdc, void *crgn, int mode)
 {
 	void *hdc = NULL, *rgn = NULL;
 	static const int modes[] = { 0, 1, 2, 3, 4, 0 };

@@ -129,7 +129,7 @@ namespace Pelvatra.PowerTouch
             IntPtr hdc = e.Graphics.GetHdc();
             try {
                 CRect rcClient = ClientCRect();
-                DrawTheButton(Module.xe(hdc), &rcClient, false);
+                DrawTheButton(Module.DcFromHandle(hdc), &rcClient, false);
             }
             finally {
                 e.Graphics.ReleaseHdc(hdc);

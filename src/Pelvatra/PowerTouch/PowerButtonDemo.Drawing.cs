@@ -37,7 +37,7 @@ namespace Pelvatra.PowerTouch
             IntPtr hdc = Module.GetDC(ptrWin.ToInt32());
             if (hdc == IntPtr.Zero) { return; }
             CRect rcClient = ClientCRect();
-            DrawTheButton(Module.xe(hdc), &rcClient, bIsLastCallForTheDraw);
+            DrawTheButton(Module.DcFromHandle(hdc), &rcClient, bIsLastCallForTheDraw);
             Module.ReleaseDC(ptrWin.ToInt32(), hdc);
         }
 
@@ -275,7 +275,7 @@ namespace Pelvatra.PowerTouch
             if (bRounded) {
                 // Only the inside of the rounded shape is filled; the corners keep the parent.
                 CreateButtonRegion(&rgnClip, Bounds);
-                Module.xl(pdc, &rgnClip, 5);
+                Module.DcSelectClipRgn(pdc, &rgnClip, 5);
             }
             if (bTranslucent) {
                 using (Graphics g = Graphics.FromHdc((IntPtr)Module.GetHdc(pdc)))
@@ -299,7 +299,7 @@ namespace Pelvatra.PowerTouch
                 }
             }
             if (bRounded) {
-                Module.xl(pdc, null, 5);
+                Module.DcSelectClipRgn(pdc, null, 5);
                 Module.DeleteObject(Module.GetSafeHandle((CGdiObject*)&rgnClip));
             }
         }

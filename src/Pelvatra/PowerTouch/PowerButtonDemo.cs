@@ -2140,10 +2140,10 @@ namespace Pelvatra.PowerTouch
             Invalidate();
 
             ptrWin = Handle;
-            // The window DC must be released through ReleaseDC on every path. Module.xe wraps it
-            // for the focus-border drawing.
+            // The window DC must be released through ReleaseDC on every path. Module.DcFromHandle
+            // wraps it for the focus-border drawing.
             hdc = Module.GetDC(ptrWin.ToInt32());
-            pdc = Module.xe(hdc);
+            pdc = Module.DcFromHandle(hdc);
 
             if (m_nFlatStyle == PowerButtonDemoEnum.asdFlatStyle.XPStyle || IsXPPopupApplicable() || 
                 (m_nFlatStyle == PowerButtonDemoEnum.asdFlatStyle.System &&	!SystemIsStandard())) {
@@ -2168,7 +2168,7 @@ namespace Pelvatra.PowerTouch
 
             m_bMenuPressed = false;
             hdc = Module.GetDC(ptrWin.ToInt32());
-            pdc = Module.xe(hdc);
+            pdc = Module.DcFromHandle(hdc);
 
             DrawFocusBorder(pdc, 0);
             DrawTheButton();
