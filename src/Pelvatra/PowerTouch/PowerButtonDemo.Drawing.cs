@@ -293,7 +293,7 @@ namespace Pelvatra.PowerTouch
                 else {
                     Module.PaintRect(pdc, Bounds.left, Bounds.top, Module.RectWidth(&Bounds), Module.RectHeight(&Bounds), GetCurrentBackColor());
                 }
-                if (m_bMenuPressed && IsMenuStyleBushDropEnabled() && m_bEnableDownProperties) {
+                if (m_bMenuPressed && IsMenuStylePushDropEnabled() && m_bEnableDownProperties) {
                     CRect rcMenu = GetMenuButtonRect(Bounds);
                     Module.PaintRect(pdc, rcMenu.left, rcMenu.top, Module.RectWidth(&rcMenu), Module.RectHeight(&rcMenu), m_crDownBackColor);
                 }
@@ -328,7 +328,7 @@ namespace Pelvatra.PowerTouch
             short sMouseMode = 0;
             uint crColor1 = m_crGradientColor1;
             uint crColor2 = m_crGradientColor2;
-            if (IsDownState() && !(m_bMenuPressed && IsMenuStyleBushDropEnabled())) {
+            if (IsDownState() && !(m_bMenuPressed && IsMenuStylePushDropEnabled())) {
                 sMouseMode = 1;
                 if (m_bEnableDownProperties && m_bDownGradient) {
                     crColor1 = m_crDownGradientColor1;

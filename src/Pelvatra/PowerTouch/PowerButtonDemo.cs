@@ -2483,7 +2483,7 @@ namespace Pelvatra.PowerTouch
             if (!this.Enabled && m_bEnableDisabledProperties) {
                 return m_crDisabledBorderColor;
             }
-            else if (m_bMenuPressed && IsMenuStyleBushDropEnabled() && m_bEnableDownProperties) {
+            else if (m_bMenuPressed && IsMenuStylePushDropEnabled() && m_bEnableDownProperties) {
                 return m_crBorderColor;
             }
             else if (m_bMousePressed || m_bTogglePressed || 
@@ -2639,7 +2639,7 @@ namespace Pelvatra.PowerTouch
         {
             // Precedence: split-menu pressed first, then idle (hover or normal), then down or
             // toggled.
-            if (m_bMenuPressed && IsMenuStyleBushDropEnabled()) {
+            if (m_bMenuPressed && IsMenuStylePushDropEnabled()) {
                 return DrawMenuButtonGradient(pcdc, Bounds);
             }
             else if (!m_bMousePressed && !(m_bToggleButton && m_bTogglePressed) &&
@@ -3009,7 +3009,7 @@ namespace Pelvatra.PowerTouch
             if (!Enabled) {
                 return true;
             }
-            else if (m_bMenuPressed && IsMenuStyleBushDropEnabled()) {
+            else if (m_bMenuPressed && IsMenuStylePushDropEnabled()) {
                 return m_bBorderColorCustom;
             }
             else if (!m_bMousePressed && !m_bTogglePressed) {
@@ -3028,7 +3028,7 @@ namespace Pelvatra.PowerTouch
         private PowerButtonDemoEnum.asdBorderStyle GetBorderStyle()
         {
             // Same precedence as GetButtonBorderColor, applied to the border style.
-            if (IsMenuStyleBushDropEnabled() && m_bMenuPressed && m_bEnableDownProperties) {
+            if (IsMenuStylePushDropEnabled() && m_bMenuPressed && m_bEnableDownProperties) {
                 return m_nBorderStyle;
             }
 
@@ -3155,7 +3155,7 @@ namespace Pelvatra.PowerTouch
         }
 
         [return: MarshalAs(UnmanagedType.Bool)]
-        private bool IsMenuStyleBushDropEnabled()
+        private bool IsMenuStylePushDropEnabled()
         {
             if (m_bMenu && m_nMenuButtonStyle == PowerButtonDemoEnum.asdMenuButtonStyle.PushButtonAndDropdownMenu) {
                 return true;
@@ -3179,7 +3179,7 @@ namespace Pelvatra.PowerTouch
             }
 
             // A pressed split menu shows the normal back colour, not the down colour.
-            if (m_bMenuPressed && IsMenuStyleBushDropEnabled() && m_bEnableDownProperties) {
+            if (m_bMenuPressed && IsMenuStylePushDropEnabled() && m_bEnableDownProperties) {
                 return (uint)(BackColor.B * 256 + BackColor.G) * 256 + BackColor.R;
             }
 
