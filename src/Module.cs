@@ -1830,7 +1830,7 @@ internal partial class Module
 	}
 	public static unsafe ATL.CComVariant* CopyVariant([In][Out] ATL.CComVariant* b, [In] ATL.CComVariant* varSrc)
 	{
-		*(short*)b = ((short)0);
+		*(short*)b = 0;
 		int num = VariantCopy((tagVARIANT*)b, (tagVARIANT*)varSrc);
 		// On failure the variant becomes an error variant (type 10) carrying the failing HRESULT
 		// at +8, so b never holds a half-copied value.

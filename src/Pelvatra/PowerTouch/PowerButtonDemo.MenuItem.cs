@@ -195,7 +195,7 @@ namespace Pelvatra.PowerTouch
 
 			if (base.ShowShortcut && base.Shortcut != Shortcut.None)
 			{
-				// The 0x0002 character separates label from shortcut text; DrawTextW and
+				// The 0x0002 character separates label from shortcut text; DrawText and
 				// OnMeasureItem split on it, so the label itself must not contain it.
 				strText += '\x0002';
 				strText += KeyToString(Shortcut);
@@ -244,7 +244,7 @@ namespace Pelvatra.PowerTouch
 			brushbk.Dispose();
 		}
 
-		private void DrawTextW(DrawItemEventArgs e, Rectangle crcBounds)
+		private void DrawText(DrawItemEventArgs e, Rectangle crcBounds)
 		{
 			PowerButtonDemo  sampleMenu = (PowerButtonDemo)m_Owner;
 			RectangleF		RectFText = new RectangleF();
@@ -479,7 +479,7 @@ namespace Pelvatra.PowerTouch
 			crcBounds.X = crcBounds.X + 6;
 
 			if (string.Compare(this.Text, "-") != 0)
-				DrawTextW(e, crcBounds);
+				DrawText(e, crcBounds);
 			
 		}
 
